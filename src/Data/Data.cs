@@ -1,0 +1,85 @@
+using SharpCrossSection.Helpers;
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace SharpCrossSection.Data
+{
+    /// <summary>
+    /// Providing Data and Table
+    /// </summary>
+    public class Data : IData
+    {
+        /// <summary>
+        /// Provider(viewer) adds to this table. A second call adds the same column names again, and
+        /// DataTable throws DuplicateNameException.
+        /// </summary>
+        DataTable dt = new DataTable();
+
+        /// <summary>
+        /// generic value
+        /// </summary>
+        public string TableName { get; set; }
+        /// <summary>
+        /// hole id
+        /// </summary>
+        public string HoleID { get; set; }
+        /// <summary>
+        /// easting
+        /// </summary>
+        public string Easting { get; set; }
+        /// <summary>
+        /// northing
+        /// </summary>
+        public string Northing { get; set; }
+        /// <summary>
+        /// elevation
+        /// </summary>
+        public string Elevation { get; set; }
+        /// <summary>
+        /// lastEasting
+        /// </summary>
+        public string LastEasting { get; set; }
+        /// <summary>
+        /// lastNorthing
+        /// </summary>
+        public string LastNorthing { get; set; }
+        /// <summary>
+        /// lastElevation
+        /// </summary>
+        public string LastElevation { get; set; }
+        /// <summary>
+        /// Data from file
+        /// </summary>
+        public DataTable DataSource { get { return dt; } set { dt = value; } }
+
+        public DataTable Provider(string excelFileName, string sheetName)
+        {
+            // This implementation always throws for the Excel overload.
+            throw new NotSupportedException();
+        }
+
+        public DataTable Provider(DataGridView viewer)
+        {
+            foreach (DataGridViewColumn col in viewer.Columns)
+            {
+                // Columns are named by header text, so two grid columns with the same header throw
+                // DuplicateNameException.
+                this.dt.Columns.Add(col.HeaderText, col.ValueType);
+            }
+
+            foreach (DataGridViewRow row in viewer.Rows)
+            {
+                // Appends a blank row, then fills it by column index. When AllowUserToAddRows is
+                // on, the grid's empty new-row placeholder is copied as well.
+                this.dt.Rows.Add();
+                foreach (DataGridViewCell cell in row.Cells)
+                {
+                    this.dt.Rows[this.dt.Rows.Count - 1][cell.ColumnIndex] = cell.Value;
+                }
+            }
+
+            return this.dt;
+        }
+    }
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using SharpCrossSection.Models;
+using SharpStyleEditor.Models;
+
+namespace SharpCrossSection.Objects
+{
+	/// <summary>
+	/// Draws assay intervals along each hole, coloured by the AssayCode range that holds each
+	/// interval's value.
+	/// </summary>
+	public class IntervalAssay : IntervalFile
+	{
+
+        Pen texturedPen;
+
+        public override void Draw(Graphics g, float angle)
+        {
+            if (!Visible)
+                return;
+            
+            if (Location == null || LithologyCodes == null)
+                return;
+
+
+            // rotação local para as coordenadas
+            Matrix transform = new Matrix();
+            // The pivot is the object's own Location, not the section start, and Offset later
+            // shifts the result.
+            transform.RotateAt(-1f * angle, new PointF(Location._coordinate.X, Location._coordinate.Y), MatrixOrder.Append);
+
+
+            // agrupa os intervalos por furo
+            // dessa forma como o arquivo de intervalos contém somente a distancia de cada intervalo de amostragem, podemos se definir
+            // a coordenada início e a coordenada final de cada registro
+
+            foreach (var item in Coordinates.GroupBy(m => m.HoleName))
+            {
+                PointF[] holePoints = new PointF[2];
+
+                // obtém os registros de cada furo
+                var porfilthol = Coordinates.Where(m => m.HoleName == item.Key).ToList();
+
+
+                // configura o clip, caso o poligono do clip esteja preenchido
+                // e o primeiro ponto do furo estiver fora do poligono o furo é ignorado
+                if (Clip.Length > 3)
+                {
+                    // When Clip has at least four points, a hole is skipped if its first sample
+                    // lies outside the polygon.
+                    if (!GeometryFactory.IsPointInPolygon4(Clip, new PointF(porfilthol.First().X, porfilthol.First().Y)))
+                    {
+                        // não faz nada
+                        continue;
+                   
+                    }
+
+                }
+               
+                // intervalos de dois em dois
+                // intervalo 1 até intervalo 2, 3 até 4 e por ai a fora
+                for (int i = 0; i < porfilthol.Count(); i += 2)
+                {
+
+                    foreach (var j in LithologyCodes.OfType<AssayCode>().ToList()) {
+
+                        // Ranges are half-open, Min <= value < Max. A value matching several codes
+                        // is drawn once for each code, and Code must parse as a number.
+                        if (j.Min <= Convert.ToDouble(porfilthol[i].Code) && j.Max > Convert.ToDouble(porfilthol[i].Code)) {
+                            
+                            PointF[] dest = { new PointF() };
+                                                           
+                            dest[0].X = porfilthol[i].X;
+                            dest[0].Y = porfilthol[i].Y;
+                            // rotaciona de acordo com o angulo da seção
+                            transform.TransformPoints(dest);
+
+
+                            holePoints[0].X=dest[0].X + Offset;
+                            // Z is used raw here, unlike the hole planning draw, which passes
+                            // heights through Inverse.
+                            holePoints[0].Y=porfilthol[i].Z;
+                            // finaliza no próximo ponto de intervalo 
+                            dest[0].X = porfilthol[i + 1].X;
+                            dest[0].Y = porfilthol[i + 1].Y;
+
+                            // rotaciona de acordo com o angulo da seção
+                            transform.TransformPoints(dest);
+
+                            holePoints[1].X=dest[0].X + Offset;
+                            holePoints[1].Y=porfilthol[i + 1].Z;
+
+                            texturedPen= new Pen(j.SolidBrush(), TextureWidth);
+                            g.DrawLines(texturedPen,holePoints);
+				                            texturedPen.Dispose();
+                            
+                        }
+
+                    }
+
+            
+
+
+                    
+
+
+                }
+            }
+
+            
+        }
+
+        public override void DrawLegend(Graphics g, ref int top, ref int left, ref int bottom, ref int right, int startx, int starty)
+        {
+
+            if (!Visible || LithologyCodes == null)
+                return;
+
+
+            // Legend positions are in hundredths of an inch, scaled by DpiX on both axes.
+            g.DrawString("Assay", FontPoint, Brushes.Black, left * g.DpiX / 100, top * g.DpiX / 100);
+
+            top += (int)g.MeasureString("Assay", FontPoint).Height + 5;
+
+
+
+            foreach (var rock in LithologyCodes.OfType<AssayCode>().ToList())
+            {
+
+                g.FillRectangle(new SolidBrush(rock.Color), left * g.DpiX / 100, top * g.DpiX / 100, Box * g.DpiX / 100, Box * g.DpiX / 100);
+
+                g.DrawString(rock.Label, FontPoint, Brushes.Black, (left + Box + 2) * g.DpiX / 100, top * g.DpiX / 100);
+
+                // Top advances in hundredths of an inch, by one box plus a 5-unit gap.
+                top += (Box + 5);
+
+            }
+
+            // define o tamanho do proximo box, com base no maior nome de litologia atual
+            var r = LithologyCodes.OfType<AssayCode>().OrderByDescending(m => m.Label.Length).FirstOrDefault();
+
+            // tamanho da coluna com base na maior litologia
+            var wid = (int)g.MeasureString(r.Label, Font).Width + 20 + Box;
+            
+			// Right receives this column's width, not an absolute edge.
+			right = wid;
+
+            if (bottom < top)
+                bottom = top;
+
+            // With LegendNewColumn, the next legend starts a new column at the top row.
+            if (LegendNewColumn)
+            {
+                left += wid;
+                top = starty;
+            }
+        }
+
+    }
+}
