@@ -12,9 +12,7 @@ using SharpCrossSection.Helpers;
 using SharpCrossSection.Models;
 using SharpCrossSection.Objects;
 using SharpCrossSection.Options;
-using SharpStyleEditor.Models.PenCode;
 using Triangulator;
-using DefaultRegionCode = SharpStyleEditor.Models.BaseCode.DefaultRegionCode;
 
 namespace SharpCrossSection
 {
@@ -190,7 +188,7 @@ namespace SharpCrossSection
         bool RenderScreen = true;
         void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
-            RectangleF rec = printDocument1.DefaultPageSettings.PrintableArea;
+            RectangleF rec = printDocument1.DefaultPageSettings.PrintableOrPaperArea();
             if (printDocument1.DefaultPageSettings.Landscape)
                 rec = new RectangleF(0, 0, rec.Height, rec.Width);
 
@@ -209,7 +207,7 @@ namespace SharpCrossSection
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            RectangleF rec = printDocument1.DefaultPageSettings.PrintableArea;
+            RectangleF rec = printDocument1.DefaultPageSettings.PrintableOrPaperArea();
             if (printDocument1.DefaultPageSettings.Landscape)
                 rec = new RectangleF(0, 0, rec.Height, rec.Width);
 
@@ -475,7 +473,7 @@ namespace SharpCrossSection
             // symbols keep a fixed page size.
             scalePage = width / _realscaleX;
             scalePageInvert = _realscaleX / width;
-            RectangleF rec = printDocument1.DefaultPageSettings.PrintableArea;
+            RectangleF rec = printDocument1.DefaultPageSettings.PrintableOrPaperArea();
             if (printDocument1.DefaultPageSettings.Landscape)
                 rec = new RectangleF(0, 0, rec.Height, rec.Width);
 
@@ -649,7 +647,7 @@ namespace SharpCrossSection
             props.Hole.LabelVisible = prms.chck_HoleLabelVisible.Checked;
             props.Hole.ShowAnyTexture = prms.chck_ShowAnyTexture.Checked;
             props.Hole.Visible = prms.chck_HoleVisible.Checked;
-            props.Legend.Visible = prms.chck_HoleLegend.Checked;
+            props.Hole.Legend = prms.chck_HoleLegend.Checked;
             props.Hole.TextureWidth = Convert.ToInt32(prms.txt_TextureWidth.Text);
             props.AlwaysTop = prms.chck_AlwaysTop.Checked;
             // Hole coordinates are loaded only when a survey table is chosen. The clip buffer is

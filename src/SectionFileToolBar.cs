@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using SharpCrossSection.Data;
 using SharpCrossSection.Helpers;
 using SharpCrossSection.Models;
-using SharpCrossSection.Models.DTO;
 using SharpCrossSection.Options;
 using SharpCrossSection.Services;
 using SharpStyleEditor;
@@ -153,7 +152,7 @@ namespace SharpCrossSection
          {
             sfd.Filter = "Bitmap|*.bmp";
             if (sfd.ShowDialog() == DialogResult.Cancel) return;
-            System.Drawing.RectangleF PagePrint = this.SectionControl.printDocument1.DefaultPageSettings.PrintableArea;
+            System.Drawing.RectangleF PagePrint = this.SectionControl.printDocument1.DefaultPageSettings.PrintableOrPaperArea();
             if (this.SectionControl.printDocument1.DefaultPageSettings.Landscape)
                PagePrint = new RectangleF(0,0,PagePrint.Height, PagePrint.Width);
 
@@ -209,9 +208,22 @@ namespace SharpCrossSection
                break;
             case (".shp"):
             {
+               if (SectionControl.DataList == null)
+                  SectionControl.DataList = new List<IData>();
+               else
+                  SectionControl.DataList.Clear();
 
-
-
+               IData data = new Data.Data();
+               data.TableName = fileInfo.Name;
+               data.Easting = "XCoordinate";
+               data.Northing = "YCoordinate";
+               data.Elevation = "Z";
+               data.HoleID = "H";
+               data.LastEasting = "X2";
+               data.LastNorthing = "Y2";
+               data.LastElevation = "Z2";
+               data.DataSource = _shp.ReadFromShapeFilePoint(FileName);
+               SectionControl.DataList.Add(data);
             }break;
          }
       }

@@ -1,4 +1,6 @@
 using SharpCrossSection.Helpers;
+using SharpCrossSection.Options;
+using SharpCrossSection.Services;
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -55,8 +57,9 @@ namespace SharpCrossSection.Data
 
         public DataTable Provider(string excelFileName, string sheetName)
         {
-            // This implementation always throws for the Excel overload.
-            throw new NotSupportedException();
+            // Reads the sheet through the Excel service; an unknown sheet name gives null.
+            this.dt = CompositionRoot.Resolve<IExcelService>().Table(excelFileName, sheetName);
+            return this.dt;
         }
 
         public DataTable Provider(DataGridView viewer)
@@ -70,8 +73,9 @@ namespace SharpCrossSection.Data
 
             foreach (DataGridViewRow row in viewer.Rows)
             {
-                // Appends a blank row, then fills it by column index. When AllowUserToAddRows is
-                // on, the grid's empty new-row placeholder is copied as well.
+                // Appends a blank row, then fills it by column index. The grid's empty new-row
+                // placeholder, shown while AllowUserToAddRows is on, is not data and is skipped.
+                if (row.IsNewRow) continue;
                 this.dt.Rows.Add();
                 foreach (DataGridViewCell cell in row.Cells)
                 {

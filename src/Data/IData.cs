@@ -40,7 +40,7 @@ namespace SharpCrossSection.Data
         string LastElevation { get; set; }
 
         /// <summary>
-        /// The shown Data implementation throws NotSupportedException for this overload.
+        /// Reads the named sheet of the workbook into DataSource and returns it.
         /// </summary>
         [Description("Get Data from Excel File")]
         DataTable Provider(string excelFileName, string sheetName);

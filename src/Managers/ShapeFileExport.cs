@@ -253,12 +253,11 @@ namespace SharpCrossSection.Managers
                                 // The measure value is null and the z value is taken from the
                                 // point.
                                 file.Vertices.Add(i._coordinate.X, i._coordinate.Y, null, i._z);
-                                // l runs across all polygons, so TextField holds 1 plus the total
-                                // number of vertices written so far, not a polygon index.
-                                l++;
                             }
+                            // TextField holds the polygon's number: 1, 2, 3 ...
                             file.Fields["TextField"].Value = l.ToString();
                             file.WriteShape();
+                            l++;
 
                         }
                     }

@@ -91,7 +91,7 @@ namespace SharpCrossSection.Map
         {
             // PrintableArea is in hundredths of an inch; landscape swaps its sides so width
             // follows the page's long edge.
-            RectangleF drawArea = SectionControl.printDocument1.DefaultPageSettings.PrintableArea;
+            RectangleF drawArea = SectionControl.printDocument1.DefaultPageSettings.PrintableOrPaperArea();
 
             if (SectionControl.printDocument1.DefaultPageSettings.Landscape) drawArea = new RectangleF(0f, 0f, drawArea.Height, drawArea.Width);
 

@@ -85,9 +85,8 @@ namespace SharpCrossSection.Objects
                {
                   g.DrawEllipse(Pens.Black, P.X - 2, P.Y - 2, 5, 5);
                }
-               // Index zero means no vertex picked, so the first vertex never gets the blue
-               // handle.
-               if(EditablePoint !=0)
+               // The picked vertex, if any, gets the blue handle.
+               if(EditablePoint >= 0)
                   g.DrawEllipse(Pens.Blue, Points[EditablePoint]._realcoordinate.X - 2, Numericfunctions.Inverse(Points[EditablePoint]._z) - 2, 5, 5);
 
             }
@@ -112,7 +111,7 @@ namespace SharpCrossSection.Objects
       public override bool FindObject(MouseInfo[] m)
       {
          // The picked vertex is cleared first, so a miss leaves none chosen.
-         EditablePoint = 0;
+         EditablePoint = -1;
          //Rectangle
          PointF[] pts = new PointF[4];
          // The four corners of the drag rectangle are built from the two mouse points, in order

@@ -33,7 +33,10 @@ namespace SharpCrossSection.Objects
         private LithologyCode _lithologyCode;
         private Color _color = Color.Black;
         private AlignType _align = AlignType.LeftTop;
-        private int _editablePoint;
+        /// <summary>
+        /// Index of the picked vertex; -1 while none is picked.
+        /// </summary>
+        private int _editablePoint = -1;
         private bool _fill = false;
         private bool _border = true;
         private string _text = null;
@@ -87,8 +90,8 @@ namespace SharpCrossSection.Objects
 
         public void EditPoint(MouseInfo point)
         {
-            // Index 0 is never replaced here. An index past the end throws.
-            if (_editablePoint == 0) return;
+            // Nothing happens while no vertex is picked. An index past the end throws.
+            if (_editablePoint < 0) return;
             _points[_editablePoint] = point;
             for (int i = 0; i < _points.Length; i++)
             {

@@ -58,8 +58,18 @@ namespace SharpCrossSection.Objects
                     graphics.DrawString("M", font, Brushes.Black, 2, 2);
                 }
             
-                var data = source.LockBits(new Rectangle(0, 0, source.Width, source.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
-                source = new Bitmap(8, 8, data.Stride, System.Drawing.Imaging.PixelFormat.Format1bppIndexed, data.Scan0);
+                // Mono's GDI+ cannot convert to 1 bit per pixel while locking, so the bits are
+                // packed by hand: drawn pixels take palette entry 0, the others entry 1.
+                var packed = new Bitmap(8, 8, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
+                var data = packed.LockBits(new Rectangle(0, 0, 8, 8), System.Drawing.Imaging.ImageLockMode.WriteOnly, packed.PixelFormat);
+                byte[] bits = new byte[data.Stride * 8];
+                for (int y = 0; y < 8; y++)
+                    for (int x = 0; x < 8; x++)
+                        if (source.GetPixel(x, y).A == 0)
+                            bits[y * data.Stride + x / 8] |= (byte)(0x80 >> (x % 8));
+                System.Runtime.InteropServices.Marshal.Copy(bits, 0, data.Scan0, bits.Length);
+                packed.UnlockBits(data);
+                source = packed;
             }
 
 

@@ -164,9 +164,9 @@ namespace SharpCrossSection.Objects
                 }
                 else
                 {
-                    e.DrawLine(penGridLines, _printArea.Left, Numericfunctions.Inverse(Math.Round(_printArea.Bottom, 0)), _printArea.Right, Numericfunctions.Inverse(Math.Round(_printArea.Bottom, 0)));
+                    e.DrawLine(penGridLines, _printArea.Left, (float)Numericfunctions.Inverse(Math.Round(_printArea.Bottom, 0)), _printArea.Right, (float)Numericfunctions.Inverse(Math.Round(_printArea.Bottom, 0)));
                     if (_sectionProperties.GridLabelVisible)
-                        e.DrawString(Math.Round(_printArea.Bottom, 0).ToString() + " mRL", _sectionProperties.GridLabel, Brushes.Black, _printArea.Right - 30, (Numericfunctions.Inverse(Math.Round(_printArea.Bottom, 0) + 5)));
+                        e.DrawString(Math.Round(_printArea.Bottom, 0).ToString() + " mRL", _sectionProperties.GridLabel, Brushes.Black, _printArea.Right - 30, (float)(Numericfunctions.Inverse(Math.Round(_printArea.Bottom, 0) + 5)));
                     
                     break;
                 }

@@ -46,8 +46,14 @@ namespace SharpCrossSection.Objects
             }
         }
 
+        /// <summary>
+        /// Degrees below the horizontal from Location to LocationEnd: the fall in elevation over
+        /// the distance along the section.
+        /// </summary>
         public float Dip(){
-            return 0;
+            float fall = Location._z - LocationEnd._z;
+            float distance = System.Math.Abs(LocationEnd._realcoordinate.X - Location._realcoordinate.X);
+            return (float)(System.Math.Atan2(fall, distance) * Numericfunctions.RADIANStoDEGREES);
         }
 
         public void Draw(Graphics g, float angle){

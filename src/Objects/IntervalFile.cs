@@ -194,6 +194,32 @@ namespace SharpCrossSection.Objects
             }
         }
         /// <summary>
+        /// Calls draw with the section points of every interval, hole by hole, as IntervalAssay
+        /// places them: rotated about Location, X shifted by Offset, Y the stored height. Holes
+        /// whose first point lies outside a Clip of four or more points are skipped.
+        /// </summary>
+        protected void ForEachInterval(float angle, System.Action<PointF, PointF, string> draw)
+        {
+            if (Location == null)
+                return;
+            using (System.Drawing.Drawing2D.Matrix transform = new System.Drawing.Drawing2D.Matrix())
+            {
+                transform.RotateAt(-1f * angle, new PointF(Location._coordinate.X, Location._coordinate.Y), System.Drawing.Drawing2D.MatrixOrder.Append);
+                foreach (var hole in _coordinates.GroupBy(m => m.HoleName))
+                {
+                    var points = hole.ToList();
+                    if (_clip.Length > 3 && !GeometryFactory.IsPointInPolygon4(_clip, new PointF(points.First().X, points.First().Y)))
+                        continue;
+                    for (int i = 0; i + 1 < points.Count; i += 2)
+                    {
+                        PointF[] ends = { new PointF(points[i].X, points[i].Y), new PointF(points[i + 1].X, points[i + 1].Y) };
+                        transform.TransformPoints(ends);
+                        draw(new PointF(ends[0].X + Offset, points[i].Z), new PointF(ends[1].X + Offset, points[i + 1].Z), points[i].Code);
+                    }
+                }
+            }
+        }
+        /// <summary>
         /// A null path leaves LithologyCodes unchanged, and so does a file of three characters or
         /// fewer.
         /// </summary>

@@ -6,14 +6,10 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SharpCrossSection.Core;
 using SharpCrossSection.Data;
 using SharpCrossSection.Helpers;
 using SharpCrossSection.Objects;
-using SharpStyleEditor.Core;
 using SharpStyleEditor.Models;
-using SharpStyleEditor.Models.BaseCode;
-using CoordinateSystem = SharpCrossSection.Core.CoordinateSystem;
 using Region = SharpCrossSection.Objects.Region;
 
 namespace SharpCrossSection.Options
