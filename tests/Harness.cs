@@ -1,0 +1,130 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SharpCrossSection.Helpers;
+using Xunit;
+
+// The controls share one UI thread's state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SharpCrossSection.Tests
+{
+    /// <summary>
+    /// Helpers the tests share: the program's files beside the test host, a section box whose
+    /// mouse can be moved and clicked, and answers to the dialogs a handler opens.
+    /// </summary>
+    internal static class Harness
+    {
+        static Harness()
+        {
+            // The library reads its settings and language files beside the running program, which
+            // under the test runner is the runner's own host, so they are put there.
+            foreach (string file in new[] { "Helper/section.json", "Helpers/i18n_crosssection.json" })
+            {
+                string target = Path.Combine(Application.StartupPath, file);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(Path.Combine(TestDirectory, file), target, true);
+            }
+            i18n.Lang = "English";
+        }
+
+        public static string TestDirectory => Path.GetDirectoryName(typeof(Harness).Assembly.Location);
+
+        public static string DataFile(string name) => Path.Combine(TestDirectory, "data", name);
+
+        public static string TempFile(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sharpcrosssection-tests");
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, name);
+        }
+
+        public static TestSectionBox NewSection(bool a4 = true)
+        {
+            var box = new TestSectionBox { Width = 900, Height = 600 };
+            if (a4)
+                box.printDocument1.DefaultPageSettings.PaperSize = box.printDocument1.PrinterSettings.PaperSizes
+                    .Cast<System.Drawing.Printing.PaperSize>().First(p => p.PaperName.Contains("A4"));
+            box.Paint();
+            return box;
+        }
+
+        public static T Item<T>(ToolStrip toolbar, string name) where T : ToolStripItem
+            => (T)Items(toolbar.Items).First(item => item.Name == name);
+
+        private static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+            => items.Cast<ToolStripItem>().SelectMany(item => new[] { item }.Concat(
+                item is ToolStripDropDownItem dropDown ? Items(dropDown.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
+
+        public static void Click(ToolStrip toolbar, string name) => Item<ToolStripItem>(toolbar, name).PerformClick();
+
+        public static T Field<T>(object owner, string name)
+            => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+
+        public static object Call(object owner, string method, params object[] args)
+            => owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+
+        /// <summary>
+        /// Runs action while the given answers act, in turn, on each new modal dialog it opens.
+        /// </summary>
+        public static void Answer(Action action, params Action<Form>[] answers)
+        {
+            int next = 0;
+            Form handled = null;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (dialog == null || dialog == handled || next >= answers.Length) return;
+                    handled = dialog;
+                    answers[next++](dialog);
+                };
+                timer.Start();
+                action();
+            }
+            Assert.Equal(answers.Length, next);
+        }
+
+        /// <summary>Types a path into a file dialog and accepts it.</summary>
+        public static Action<Form> FileName(string path) => dialog =>
+        {
+            dialog.Controls.OfType<ComboBox>().ElementAt(1).Text = path;
+            Button(dialog, "Save", "Open").PerformClick();
+        };
+
+        /// <summary>Clicks the dialog's button with one of the given captions.</summary>
+        public static Action<Form> Press(params string[] captions) => dialog => Button(dialog, captions).PerformClick();
+
+        public static Button Button(Control parent, params string[] captions)
+            => All(parent).OfType<Button>().First(b => captions.Contains(b.Text.Replace("&", "")));
+
+        public static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+            => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+    }
+
+    /// <summary>
+    /// A section box whose protected mouse and paint handlers the tests call as Windows would.
+    /// </summary>
+    internal class TestSectionBox : SectionBox
+    {
+        public Bitmap Paint()
+        {
+            var bitmap = new Bitmap(Width, Height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, Width, Height)));
+            return bitmap;
+        }
+
+        public void MoveTo(int x, int y) => OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+
+        public void ClickAt(int x, int y)
+        {
+            MoveTo(x, y);
+            OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+    }
+}
