@@ -61,11 +61,29 @@ namespace SharpCrossSection.Tests
 
         public static void Click(ToolStrip toolbar, string name) => Item<ToolStripItem>(toolbar, name).PerformClick();
 
+        private const BindingFlags Members = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
         public static T Field<T>(object owner, string name)
-            => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                if (type.GetField(name, Members) is FieldInfo field)
+                    return (T)field.GetValue(owner);
+        }
 
         public static object Call(object owner, string method, params object[] args)
-            => owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+                if (type.GetMethod(method, Members) is MethodInfo info)
+                    return info.Invoke(owner, args);
+        }
+
+        /// <summary>The pixel where the section box draws a point of its section plane.</summary>
+        public static Point Pixel(SectionBox box, float along, float elevation)
+        {
+            PointF[] point = { new PointF(along, -elevation) };
+            Field<System.Drawing.Drawing2D.Matrix>(box, "transform").TransformPoints(point);
+            return Point.Round(point[0]);
+        }
 
         /// <summary>
         /// Runs action while the given answers act, in turn, on each new modal dialog it opens.
@@ -95,6 +113,13 @@ namespace SharpCrossSection.Tests
             dialog.Controls.OfType<ComboBox>().ElementAt(1).Text = path;
             Button(dialog, "Save", "Open").PerformClick();
         };
+
+        /// <summary>Shows a tab of the dialog, as its controls act only while they can be seen.</summary>
+        public static void Tab(Form dialog, string name)
+        {
+            TabControl tabs = All(dialog).OfType<TabControl>().First();
+            tabs.SelectedTab = tabs.TabPages[name];
+        }
 
         /// <summary>Clicks the dialog's button with one of the given captions.</summary>
         public static Action<Form> Press(params string[] captions) => dialog => Button(dialog, captions).PerformClick();

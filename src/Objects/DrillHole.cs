@@ -202,9 +202,10 @@ namespace SharpCrossSection.Objects
                     if (zeroInTable.Count() > 1) continue;
                     if (zeroInTable.Count() == 1)
                     {
-                        // The cast needs the elevation column to hold doubles. SingleOrDefault
+                        // The cast needs the elevation column to hold doubles. Z is stored
+                        // negated, so it is turned back before the comparison. SingleOrDefault
                         // throws if two points of the hole lie within 0.5 of the collar elevation.
-                        var findingZero = _coordinates.Where(m =>  m.HoleName == item.Key && Math.Abs(m.Z - (double) zeroInTable[0][ele]) >= 0 && Math.Abs(m.Z - (double) zeroInTable[0][ele]) <= 0.5).SingleOrDefault();
+                        var findingZero = _coordinates.Where(m =>  m.HoleName == item.Key && Math.Abs(m.Z.Inverse() - (double) zeroInTable[0][ele]) >= 0 && Math.Abs(m.Z.Inverse() - (double) zeroInTable[0][ele]) <= 0.5).SingleOrDefault();
                         if (findingZero == null)
                         {
                             // The collar goes in front of the hole's first survey point, so each

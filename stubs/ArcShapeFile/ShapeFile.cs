@@ -138,7 +138,7 @@ namespace ArcShapeFile
 
         /// <summary>
         /// Writes the pending vertices and the current field values as a new record, then clears
-        /// the pending vertices. Field values are kept for the next record.
+        /// the pending vertices and the field values.
         /// </summary>
         public void WriteShape()
         {

@@ -1,0 +1,180 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using SharpCrossSection.Data;
+using SharpCrossSection.Map;
+using SharpCrossSection.Objects;
+using SharpStyleEditor.Models;
+using Xunit;
+using static SharpCrossSection.Tests.FurnitureTests;
+using static SharpCrossSection.Tests.Harness;
+
+namespace SharpCrossSection.Tests
+{
+    public class DataTests
+    {
+        // DH1's collar lies on the section line, 139.6 m from its start.
+        const float DH1 = 139.6f;
+
+        internal static TestSectionBox WithHoles(string workbook = "holes.xlsx")
+        {
+            var box = NewSection();
+            box.printDocument1.DefaultPageSettings.Landscape = true;
+            var files = new SectionFileToolbar { SectionControl = box };
+            Answer(() => Click(files, "btnImport"), FileName(DataFile(workbook)));
+            Apply(box, p =>
+            {
+                p.cmbDrillHoleTable.SelectedItem = "collar";
+                p.cmbDrillHoleSurveyTable.SelectedItem = "survey";
+                p.txtWidth.Text = "100";
+                p.chck_HoleLabelVisible.Checked = true;
+                p.chck_MaxDepthVisible.Checked = true;
+            });
+            box.Paint();
+            return box;
+        }
+
+        [Theory]
+        [InlineData("holes.xlsx")]
+        [InlineData("holes.xls")]
+        public void ImportPutsOneTablePerSheetAndTheDialogListsThem(string workbook)
+        {
+            var box = WithHoles(workbook);
+            Assert.Equal(new[] { "collar", "survey", "assay", "litho" }, box.DataList.Select(d => d.TableName));
+            Assert.Equal(new[] { 3, 9, 6, 6 }, box.DataList.Select(d => d.DataSource.Rows.Count));
+            Apply(box, p =>
+            {
+                Assert.Equal("collar", p.cmbDrillHoleTable.SelectedItem);
+                Assert.Contains("litho", p.cmbIntervalTable.Items.Cast<string>());
+            });
+        }
+
+        [Fact]
+        public void HolesWithinTheSectionWidthAreDrawnAndFramed()
+        {
+            var box = WithHoles();
+            // Three holes of three survey points each, their collars among them.
+            Assert.Equal(new[] { 3, 3, 3 }, box.props.Hole.GetCoordinates().GroupBy(c => c.HoleName).Select(h => h.Count()));
+            using (Bitmap page = box.Paint())
+            {
+                Point collar = Pixel(box, 424490 + DH1, 290);
+                Assert.True(Dark(page, new Rectangle(collar.X - 6, collar.Y, 12, 40)) > 20);
+            }
+            Click(new SectionGridToolbar { SectionControl = box }, "btnViewExtend");
+            Assert.Equal(360, box.viewport.Top);
+            Assert.Equal(100, box.viewport.Bottom, 0);
+
+            // A section without width keeps none of them.
+            Apply(box, p => p.txtWidth.Text = "0");
+            Assert.Empty(box.props.Hole.GetCoordinates());
+        }
+
+        [Fact]
+        public void ClickOnAHoleTraceRaisesHoleClick()
+        {
+            var box = WithHoles();
+            var clicked = new List<string>();
+            box.props.Hole.HoleClick += (sender, e) => clicked.Add(e.HoleID);
+            Point trace = Pixel(box, 424490 + DH1 + 1.5f, 250);
+            box.ClickAt(trace.X, trace.Y);
+            Assert.Equal(new[] { "DH1" }, clicked);
+            Point air = Pixel(box, 424490 + DH1 + 1.5f, 340);
+            box.ClickAt(air.X, air.Y);
+            Assert.Single(clicked);
+        }
+
+        [Fact]
+        public void PlanMapShowsCollarsZoomsAndPans()
+        {
+            var box = WithHoles();
+            var map = new SectionMap { Width = 300, Height = 300, SectionControl = box };
+            Click(new SectionMapToolbar { SectionMapControl = map }, "btnZoom");
+            Assert.Equal(box.props.Hole.ExtendHoles, map.viewport);
+            using (var page = new Bitmap(300, 300))
+            {
+                using (Graphics g = Graphics.FromImage(page))
+                    map.Render(g, 300, 300);
+                Assert.True(Dark(page, new Rectangle(0, 20, 300, 280)) > 20);
+            }
+            var before = map.viewport;
+            Call(map, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
+            Assert.Equal(before.Y + before.Height * 0.1f, map.viewport.Y, 2);
+            map.ZoomIn();
+            Assert.True(map.viewport.Width < before.Width);
+            map.ZoomOut();
+            Assert.True(map.viewport.Height > before.Height);
+        }
+
+        internal static string StyleFile(string name, params BaseCode[] codes)
+        {
+            string path = TempFile(name);
+            System.IO.File.WriteAllText(path, JsonConvert.SerializeObject(codes.ToList(), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All }));
+            return path;
+        }
+
+        [Fact]
+        public void IntervalRowsDrawAssayLithologyAndTextWithTheirLegend()
+        {
+            var box = WithHoles();
+            string assay = StyleFile("grades.alff",
+                new AssayCode { Label = "low", Min = 0, Max = 2, Color = Color.Blue },
+                new AssayCode { Label = "high", Min = 2, Max = 5, Color = Color.Red });
+            string litho = StyleFile("rocks.lff",
+                new LithologyCode { Label = "SAND", Color = Color.Yellow, Type = BaseCode.IntervalType.GraphicBackground },
+                new LithologyCode { Label = "CLAY", Color = Color.Lime, Type = BaseCode.IntervalType.GraphicBackground },
+                new LithologyCode { Label = "GRANITE", Color = Color.Magenta, Type = BaseCode.IntervalType.GraphicBackground });
+            Apply(box, p =>
+            {
+                Tab(p, "tabInterval");
+                var rows = new[] { ("assay", "Au", "Column", assay, 0), ("litho", "Rock", "Square", litho, 20), ("litho", "Rock", "Bar", litho, 40),
+                    ("litho", "Rock", "Triangle", litho, 60), ("litho", "Rock", "Text", litho, 80) };
+                foreach (var (table, column, type, style, offset) in rows)
+                {
+                    p.cmbIntervalTable.SelectedItem = table;
+                    p.cmbIntervalColumn.SelectedItem = column;
+                    p.cmbIntervalType.SelectedItem = System.Enum.Parse(typeof(BaseCode.IntervalType), type);
+                    p.chck_IntervalVisible.Checked = true;
+                    Button(p, "Add").PerformClick();
+                    var row = p.viewerInterval.Rows[p.viewerInterval.Rows.Count - 1];
+                    row.Cells["StyleFile"].Value = style;
+                    row.Cells["Offset"].Value = offset;
+                }
+            });
+            Assert.Equal(new[] { "IntervalAssay", "IntervalLithology", "IntervalLithology", "IntervalLithology", "IntervalText" },
+                box.props.IntervalFiles.Select(f => f.GetType().Name));
+            box.ClickButtonEvent = SectionBox.ClickEvent.Legend;
+            box.ClickAt(600, 40);
+            using (Bitmap page = box.Paint())
+            {
+                var pixels = Enumerable.Range(0, page.Width).SelectMany(x => Enumerable.Range(0, page.Height).Select(y => (x, y, c: page.GetPixel(x, y)))).ToList();
+                foreach (Color color in new[] { Color.Blue, Color.Red, Color.Yellow, Color.Lime, Color.Magenta })
+                {
+                    Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x < 590);
+                    Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x >= 600 && p.y >= 40);
+                }
+            }
+        }
+
+        [Fact]
+        public void ProviderCopiesGridRowsAndReadsWorkbookSheets()
+        {
+            var grid = new DataGridView();
+            grid.Columns.Add("id", "id");
+            grid.Columns.Add("H", "H");
+            foreach (DataGridViewColumn column in grid.Columns)
+                column.ValueType = typeof(string);
+            grid.Rows.Add("1", "DH1");
+            grid.Rows.Add("2", "DH2");
+            Assert.Equal(2, new Data.Data().Provider(grid).Rows.Count);
+
+            SharpCrossSection.Options.CompositionRoot.Wire();
+            var data = new Data.Data();
+            Assert.Equal(9, data.Provider(DataFile("holes.xls"), "survey").Rows.Count);
+            var table = data.Provider(DataFile("holes.xlsx"), "survey");
+            Assert.Same(table, data.DataSource);
+            Assert.Null(data.Provider(DataFile("holes.xlsx"), "missing"));
+        }
+    }
+}
