@@ -525,7 +525,9 @@ namespace SharpCrossSection
             }
             else if (rateView < rateTop)
             {
-                adjustedViewport.Inflate(0, (adjustedViewport.Width / rateView - Math.Abs(adjustedViewport.Height)) / 2.0f);
+                // The height is negative, so a negative amount is what heightens it: the top
+                // rises and the bottom falls.
+                adjustedViewport.Inflate(0, -(adjustedViewport.Width / rateView - Math.Abs(adjustedViewport.Height)) / 2.0f);
             }
             transform.Reset();
             #region SPLITER

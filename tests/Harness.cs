@@ -39,6 +39,7 @@ namespace SharpCrossSection.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "sharpcrosssection-tests");
             Directory.CreateDirectory(dir);
+            File.Delete(Path.Combine(dir, name));
             return Path.Combine(dir, name);
         }
 
@@ -92,18 +93,27 @@ namespace SharpCrossSection.Tests
         {
             int next = 0;
             Form handled = null;
+            string unexpected = null;
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (sender, e) =>
                 {
                     Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                    if (dialog == null || dialog == handled || next >= answers.Length) return;
+                    if (dialog == null || dialog == handled) return;
                     handled = dialog;
-                    answers[next++](dialog);
+                    if (next < answers.Length)
+                        answers[next++](dialog);
+                    else
+                    {
+                        // A dialog nobody expected is closed, so the test fails instead of waiting.
+                        unexpected = dialog.Text + ": " + string.Join(" ", All(dialog).Select(c => c.Text));
+                        dialog.Close();
+                    }
                 };
                 timer.Start();
                 action();
             }
+            Assert.Null(unexpected);
             Assert.Equal(answers.Length, next);
         }
 

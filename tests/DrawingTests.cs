@@ -1,0 +1,125 @@
+using System.Drawing;
+using System.Linq;
+using SharpCrossSection.Helpers;
+using SharpCrossSection.Objects;
+using Xunit;
+using static SharpCrossSection.Tests.FurnitureTests;
+using static SharpCrossSection.Tests.Harness;
+
+namespace SharpCrossSection.Tests
+{
+    public class DrawingTests
+    {
+        internal static DrawingObject Polygon(TestSectionBox box, SectionDrawingToolbar drawing, params Point[] corners)
+        {
+            Click(drawing, "btnDrawPolygon");
+            foreach (Point corner in corners)
+                box.ClickAt(corner.X, corner.Y);
+            return box.props.DrawObjects.Last();
+        }
+
+        internal static void Select(TestSectionBox box, SectionDrawingToolbar drawing, Rectangle area)
+        {
+            Click(drawing, "btnSelectObject");
+            box.ClickAt(area.Left, area.Top);
+            box.ClickAt(area.Right, area.Bottom);
+        }
+
+        [Fact]
+        public void PointsLinesAndPolygonsAppearAsClicked()
+        {
+            var box = NewSection();
+            var drawing = new SectionDrawingToolbar { SectionControl = box };
+            Click(drawing, "btnDrawPoint");
+            box.ClickAt(500, 300);
+            Click(drawing, "btnDrawLine");
+            box.ClickAt(100, 400);
+            box.ClickAt(300, 400);
+            Polygon(box, drawing, new Point(100, 100), new Point(300, 100), new Point(200, 250));
+            Assert.Equal(new[] { "Point", "Line", "Polygon" }, box.props.DrawObjects.Select(o => o.Type));
+            using (Bitmap page = box.Paint())
+            {
+                Assert.True(Dark(page, new Rectangle(490, 290, 20, 20)) > 5);
+                Assert.True(Dark(page, new Rectangle(150, 396, 100, 8)) > 50);
+                Assert.True(Dark(page, new Rectangle(150, 96, 100, 8)) > 50);
+            }
+        }
+
+        [Fact]
+        public void SelectPicksAnObjectThatDeleteBackAndFrontAct()
+        {
+            var box = NewSection();
+            var drawing = new SectionDrawingToolbar { SectionControl = box };
+            var first = Polygon(box, drawing, new Point(100, 100), new Point(200, 100), new Point(150, 200));
+            var second = Polygon(box, drawing, new Point(300, 100), new Point(400, 100), new Point(350, 200));
+            Select(box, drawing, new Rectangle(290, 90, 20, 20));
+            Assert.Same(second, box.props.ActiveDrawingObject);
+            Assert.True(second.Select);
+            Assert.False(first.Select);
+            Click(drawing, "btnObjectEnd");
+            Assert.Same(second, box.props.DrawObjects.First());
+            Click(drawing, "btnObjectFront");
+            Assert.Same(second, box.props.DrawObjects.Last());
+            Click(drawing, "btnDrawDelete");
+            Assert.Equal(new[] { first }, box.props.DrawObjects.Where(o => o.Points.Length > 0));
+            Assert.Null(box.props.ActiveDrawingObject);
+        }
+
+        [Fact]
+        public void PolygonFillOnTheDrawingTabFillsPolygons()
+        {
+            var box = NewSection();
+            Polygon(box, new SectionDrawingToolbar { SectionControl = box }, new Point(100, 100), new Point(300, 100), new Point(200, 300));
+            Apply(box, p => p.chck_DrawPolygonFill.Checked = true);
+            using (Bitmap page = box.Paint())
+                Assert.Equal(Color.Blue.ToArgb(), page.GetPixel(200, 150).ToArgb());
+            Apply(box, p => p.chck_DrawPolygonFill.Checked = false);
+            using (Bitmap page = box.Paint())
+                Assert.Equal(Color.White.ToArgb(), page.GetPixel(200, 150).ToArgb());
+        }
+
+        [Fact]
+        public void ClipCutsTheFirstPolygonByTheSecond()
+        {
+            var box = NewSection();
+            var drawing = new SectionDrawingToolbar { SectionControl = box };
+            var subject = Polygon(box, drawing, new Point(100, 100), new Point(300, 100), new Point(300, 300), new Point(100, 300));
+            var clip = Polygon(box, drawing, new Point(200, 50), new Point(400, 50), new Point(400, 250), new Point(200, 250));
+            Select(box, drawing, new Rectangle(90, 290, 20, 20));
+            Assert.Same(subject, box.props.ActiveDrawingObject);
+            Click(drawing, "btnObjectClip");
+            Answer(() => box.ClickAt(500, 500), Press("Yes"));
+            Answer(() => Select(box, drawing, new Rectangle(390, 40, 20, 20)), Press("Yes"));
+
+            // The square loses its top right quarter: six corners remain, none inside the clip.
+            Assert.Equal(6, subject.TransformPoints.Length);
+            Assert.Equal(6, subject.Points.Length);
+            var clipArea = new RectangleF(clip.TransformPoints.Min(p => p.X), clip.TransformPoints.Min(p => p.Y),
+                clip.TransformPoints.Max(p => p.X) - clip.TransformPoints.Min(p => p.X), clip.TransformPoints.Max(p => p.Y) - clip.TransformPoints.Min(p => p.Y));
+            Assert.DoesNotContain(subject.TransformPoints, p => p.X > clipArea.Left + 1 && p.X < clipArea.Right - 1 && p.Y > clipArea.Top + 1 && p.Y < clipArea.Bottom - 1);
+            Assert.Equal(SectionBox.ClickEvent.Default, box.ClickButtonEvent);
+        }
+
+        [Fact]
+        public void EditMovesTheFirstVertex()
+        {
+            var box = NewSection();
+            var drawing = new SectionDrawingToolbar { SectionControl = box };
+            var polygon = Polygon(box, drawing, new Point(100, 100), new Point(300, 100), new Point(200, 300));
+            Select(box, drawing, new Rectangle(90, 90, 20, 20));
+            Assert.Equal(0, polygon.EditablePoint);
+            Click(drawing, "btnDrawEdit");
+            box.ClickAt(50, 60);
+            Assert.Equal(new PointF(50, 60), polygon.Points[0]._pixel);
+            Assert.Equal(polygon.Points[0]._realcoordinate.X, polygon.TransformPoints[0].X);
+            Assert.Equal(polygon.Points[0]._z.Inverse(), polygon.TransformPoints[0].Y);
+
+            // A selection that holds no vertex picks nothing, and Edit then leaves the polygon alone.
+            Select(box, drawing, new Rectangle(600, 400, 20, 20));
+            Assert.Equal(-1, polygon.EditablePoint);
+            Click(drawing, "btnDrawEdit");
+            box.ClickAt(700, 500);
+            Assert.Equal(new PointF(50, 60), polygon.Points[0]._pixel);
+        }
+    }
+}
