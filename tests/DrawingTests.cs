@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using SharpCrossSection.Helpers;
+using SharpCrossSection.Layers;
 using SharpCrossSection.Objects;
 using Xunit;
 using static SharpCrossSection.Tests.FurnitureTests;
@@ -120,6 +122,66 @@ namespace SharpCrossSection.Tests
             Click(drawing, "btnDrawEdit");
             box.ClickAt(700, 500);
             Assert.Equal(new PointF(50, 60), polygon.Points[0]._pixel);
+        }
+
+        [Fact]
+        public void LayersHideRenameColourAndAlignObjects()
+        {
+            var box = NewSection();
+            var drawing = new SectionDrawingToolbar { SectionControl = box };
+            Click(drawing, "btnDrawPoint");
+            box.ClickAt(500, 300);
+            var point = box.props.DrawObjects.Last();
+            var polygon = Polygon(box, drawing, new Point(100, 100), new Point(300, 100), new Point(200, 250));
+            var info = new SectionInfoToolbar { SectionControl = box };
+            System.Action<Form> edit = dialog =>
+            {
+                var rows = ((ObjectLayers)dialog).Layers;
+                Assert.Equal(new[] { point.ID.ToString(), polygon.ID.ToString() }, rows.Select(r => r.lbl_ID.Text));
+                rows[1].chck_LayerName.Checked = false;
+                All(rows[0]).OfType<TextBox>().Single().Text = "Well A";
+                rows[0].btn_Color.BackColor = Color.Red;
+                rows[0].btn_Align.PerformClick();
+                Field<ContextMenuStrip>(rows[0], "mnAlign").Items.Cast<ToolStripItem>().First(i => i.Text == "RightBottom").PerformClick();
+            };
+            Answer(() => Click(info, "btnLayer"), dialog => { edit(dialog); Press("Cancel")(dialog); });
+            Assert.True(polygon.Visible);
+            Assert.Null(point.Text);
+
+            Answer(() => Click(info, "btnLayer"), dialog => { edit(dialog); Press("OK")(dialog); });
+            Assert.False(polygon.Visible);
+            Assert.Equal("Well A", point.Text);
+            Assert.Equal(Color.Red.ToArgb(), point.Color.ToArgb());
+            Assert.Equal(AlignLayer.AlignType.RightBottom, point.Align);
+            using (Bitmap page = box.Paint())
+            {
+                Assert.True(Dark(page, new Rectangle(150, 96, 100, 8)) == 0);
+                var red = Enumerable.Range(480, 80).SelectMany(x => Enumerable.Range(280, 60).Select(y => page.GetPixel(x, y))).Count(c => c.R > 150 && c.G < 100);
+                Assert.True(red > 20);
+            }
+        }
+
+        [Fact]
+        public void SymbolFillsAPolygonWithTheChosenLithology()
+        {
+            var box = NewSection();
+            var drawing = new SectionDrawingToolbar { SectionControl = box };
+            var polygon = Polygon(box, drawing, new Point(100, 100), new Point(300, 100), new Point(200, 300));
+            Apply(box, p => p.chck_DrawPolygonFill.Checked = true);
+            Select(box, drawing, new Rectangle(90, 90, 20, 20));
+            string rocks = DataTests.StyleFile("symbols.lff",
+                new SharpStyleEditor.Models.LithologyCode { Label = "SAND", Color = Color.Yellow, Type = SharpStyleEditor.Models.BaseCode.IntervalType.GraphicBackground },
+                new SharpStyleEditor.Models.LithologyCode { Label = "CLAY", Color = Color.Lime, Type = SharpStyleEditor.Models.BaseCode.IntervalType.GraphicBackground });
+            Answer(() => Click(drawing, "btnObjectLithology"), dialog =>
+            {
+                var symbols = (SharpStyleEditor.GeologyLithology)dialog;
+                symbols.LoadFile(rocks);
+                symbols.lstCode.SelectedIndex = 1;
+                Press("OK")(dialog);
+            });
+            Assert.Equal("CLAY", polygon.SymbolName);
+            using (Bitmap page = box.Paint())
+                Assert.Equal(Color.Lime.ToArgb(), page.GetPixel(200, 150).ToArgb());
         }
     }
 }
