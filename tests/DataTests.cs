@@ -127,9 +127,10 @@ namespace SharpCrossSection.Tests
                 new LithologyCode { Label = "GRANITE", Color = Color.Magenta, Type = BaseCode.IntervalType.GraphicBackground });
             Apply(box, p =>
             {
+                p.txt_TextureWidth.Text = "6";
                 Tab(p, "tabInterval");
-                var rows = new[] { ("assay", "Au", "Column", assay, 0), ("litho", "Rock", "Square", litho, 20), ("litho", "Rock", "Bar", litho, 40),
-                    ("litho", "Rock", "Triangle", litho, 60), ("litho", "Rock", "Text", litho, 80) };
+                var rows = new[] { ("assay", "Au", "Column", assay, 0), ("litho", "Rock", "Square", litho, 8), ("litho", "Rock", "Bar", litho, 16),
+                    ("litho", "Rock", "Triangle", litho, 24), ("litho", "Rock", "Text", litho, 32) };
                 foreach (var (table, column, type, style, offset) in rows)
                 {
                     p.cmbIntervalTable.SelectedItem = table;
@@ -145,14 +146,17 @@ namespace SharpCrossSection.Tests
             Assert.Equal(new[] { "IntervalAssay", "IntervalLithology", "IntervalLithology", "IntervalLithology", "IntervalText" },
                 box.props.IntervalFiles.Select(f => f.GetType().Name));
             box.ClickButtonEvent = SectionBox.ClickEvent.Legend;
-            box.ClickAt(600, 40);
+            // At 1:2000 the whole of the three holes fits in the box.
+            box.UnitScale = 2000;
+            box.ClickAt(100, 40);
             using (Bitmap page = box.Paint())
             {
                 var pixels = Enumerable.Range(0, page.Width).SelectMany(x => Enumerable.Range(0, page.Height).Select(y => (x, y, c: page.GetPixel(x, y)))).ToList();
                 foreach (Color color in new[] { Color.Blue, Color.Red, Color.Yellow, Color.Lime, Color.Magenta })
                 {
-                    Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x < 590);
-                    Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x >= 600 && p.y >= 40);
+                    // Along the holes, right of the legend, and in the legend.
+                    Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x > 300);
+                    Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x < 400 && p.y >= 40);
                 }
             }
         }

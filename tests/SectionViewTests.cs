@@ -56,5 +56,20 @@ namespace SharpCrossSection.Tests
             Assert.Equal(float.Parse(list.Items[list.Items.Count - 1].ToString()), box.UnitScale);
             Assert.Equal(box.UnitScale, scale);
         }
+
+        [Fact]
+        public void SectionLineChangeIsRaisedOnlyForANewLine()
+        {
+            var box = NewSection();
+            int raised = 0;
+            box.SectionLineChange += (sender, e) => raised++;
+            box.SectionLine = box.SectionLine;
+            Assert.Equal(0, raised);
+            box.SectionLine = RectangleF.FromLTRB(424000, 4244000, 424500, 4244000);
+            Assert.Equal(1, raised);
+            // The new section runs east, so its azimuth is 0 and it starts at the western end.
+            Assert.Equal(0, box.props.Azimuth);
+            Assert.Equal(424000, box.props.StartArea.X1);
+        }
     }
 }
