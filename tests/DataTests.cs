@@ -138,6 +138,11 @@ namespace SharpCrossSection.Tests
                     p.cmbIntervalType.SelectedItem = System.Enum.Parse(typeof(BaseCode.IntervalType), type);
                     p.chck_IntervalVisible.Checked = true;
                     Button(p, "Add").PerformClick();
+                    // APPLY waits while a row has no style file. Mono keeps the result of the last
+                    // time the dialog was shown, so it is cleared first.
+                    p.DialogResult = DialogResult.None;
+                    Button(p, "APPLY").PerformClick();
+                    Assert.Equal(DialogResult.None, p.DialogResult);
                     var row = p.viewerInterval.Rows[p.viewerInterval.Rows.Count - 1];
                     row.Cells["StyleFile"].Value = style;
                     row.Cells["Offset"].Value = offset;
@@ -179,6 +184,18 @@ namespace SharpCrossSection.Tests
             var table = data.Provider(DataFile("holes.xlsx"), "survey");
             Assert.Same(table, data.DataSource);
             Assert.Null(data.Provider(DataFile("holes.xlsx"), "missing"));
+        }
+
+        [Fact]
+        public void StyleFileNamingAForeignTypeIsRefused()
+        {
+            var interval = new IntervalLithology { StyleFile = StyleFile("good.lff", new LithologyCode { Label = "SAND" }) };
+            interval.LoadStyle();
+            string bad = TempFile("bad.lff");
+            System.IO.File.WriteAllText(bad, System.IO.File.ReadAllText(interval.StyleFile).Replace("SharpStyleEditor.Models.LithologyCode, SharpStyleEditor", "System.IO.FileInfo, mscorlib"));
+            interval.StyleFile = bad;
+            Assert.Throws<JsonSerializationException>(() => interval.LoadStyle());
+            Assert.Equal("SAND", interval.LithologyCodes.Single().Label);
         }
     }
 }

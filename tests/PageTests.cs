@@ -53,7 +53,8 @@ namespace SharpCrossSection.Tests
         [Fact]
         public void PrintSendsThePageToThePdfPrinter()
         {
-            string folder = Path.Combine(System.Environment.GetEnvironmentVariable("HOME"), "PDF");
+            // The PDF printer writes into the PDF folder of the user who prints.
+            string folder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "PDF");
             Directory.CreateDirectory(folder);
             int before = Directory.GetFiles(folder, "*.pdf").Length;
             var box = NewSection();
