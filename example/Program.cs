@@ -25,6 +25,7 @@ namespace SharpCrossSection.Example
             SectionContextMenu contextMenu = new SectionContextMenu { SectionControl = section };
             section.SectionStatusBar = statusBar;
             section.ContextMenuStrip = contextMenu;
+            section.props.Hole.HoleClick += (sender, e) => MessageBox.Show(e.HoleID, "Hole");
 
             SectionMap map = new SectionMap { Dock = DockStyle.Fill };
             map.SectionControl = section;

@@ -171,8 +171,8 @@ namespace SharpCrossSection
 
         /// <summary>
         /// This replaces the parameter form with a new one and rebuilds the section from
-        /// _sectionLine without showing the dialog. Contour points are derived when fewer than
-        /// three exist.
+        /// _sectionLine without showing the dialog. Contour points are derived again for the new
+        /// line.
         /// </summary>
         void NewSection()
         {
@@ -671,11 +671,8 @@ namespace SharpCrossSection
 
             if (CalcContour)
             {
-                if (props.Contour.points.Count() < 3)
-                {
-                    props.Contour.DerivePoints(props.StartArea.X1, props.StartArea.Y1, props.StartArea.X2, props.StartArea.Y2);
-                    props.Contour.FindZValue(prms.txt_ContourSavePath.Text);
-                }
+                props.Contour.DerivePoints(props.StartArea.X1, props.StartArea.Y1, props.StartArea.X2, props.StartArea.Y2);
+                props.Contour.FindZValue(prms.txt_ContourSavePath.Text);
             }
 
             // Interval files are rebuilt from the grid rows on every apply, so a row removed in

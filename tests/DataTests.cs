@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -85,26 +86,60 @@ namespace SharpCrossSection.Tests
             Assert.Single(clicked);
         }
 
+        /// <summary>Paints the map as Windows would, at the control's own size.</summary>
+        static Bitmap PaintMap(SectionMap map)
+        {
+            var page = new Bitmap(map.Width, map.Height);
+            using (Graphics g = Graphics.FromImage(page))
+                Call(map, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, map.Width, map.Height)));
+            return page;
+        }
+
+        /// <summary>The map pixels of each collar, as the map's last paint placed them.</summary>
+        static PointF[] Collars(SectionMap map, SectionBox box)
+        {
+            PointF[] collars = box.props.Hole.GetCoordinates().GroupBy(c => c.HoleName).Select(h => new PointF(h.First().X, -h.First().Y)).ToArray();
+            Field<System.Drawing.Drawing2D.Matrix>(map, "transform").TransformPoints(collars);
+            return collars;
+        }
+
         [Fact]
         public void PlanMapShowsCollarsZoomsAndPans()
         {
             var box = WithHoles();
-            var map = new SectionMap { Width = 300, Height = 300, SectionControl = box };
+            var map = new SectionMap { Width = 250, Height = 650, SectionControl = box };
             Click(new SectionMapToolbar { SectionMapControl = map }, "btnZoom");
-            Assert.Equal(box.props.Hole.ExtendHoles, map.viewport);
-            using (var page = new Bitmap(300, 300))
+            Assert.True(map.viewport.Contains(box.props.Hole.ExtendHoles));
+            using (Bitmap page = PaintMap(map))
             {
-                using (Graphics g = Graphics.FromImage(page))
-                    map.Render(g, 300, 300);
-                Assert.True(Dark(page, new Rectangle(0, 20, 300, 280)) > 20);
+                foreach (PointF collar in Collars(map, box))
+                {
+                    Assert.InRange(collar.X, 0, map.Width - 6);
+                    Assert.InRange(collar.Y, 20, map.Height - 6);
+                    Assert.True(Dark(page, new Rectangle((int)collar.X, (int)collar.Y, 6, 6)) > 3);
+                }
             }
-            var before = map.viewport;
+        }
+
+        [Fact]
+        public void PlanMapWheelPansAndZoomChangesTheExtent()
+        {
+            var box = WithHoles();
+            var map = new SectionMap { Width = 250, Height = 650, SectionControl = box };
+            Click(new SectionMapToolbar { SectionMapControl = map }, "btnZoom");
+            PointF[] Shown() { PaintMap(map).Dispose(); return Collars(map, box); }
+            float Span(PointF[] c) => (float)Math.Sqrt(Math.Pow(c.Last().X - c[0].X, 2) + Math.Pow(c.Last().Y - c[0].Y, 2));
+            PointF[] before = Shown();
+            // A wheel step toward the user pans a tenth of the viewport's height.
             Call(map, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
-            Assert.Equal(before.Y + before.Height * 0.1f, map.viewport.Y, 2);
+            PointF[] panned = Shown();
+            Assert.InRange(Span(new[] { before[0], panned[0] }), 0.1f * map.viewport.Height * 250 / map.viewport.Width / 2, 250);
+            Assert.Equal(Span(before), Span(panned), 1);
             map.ZoomIn();
-            Assert.True(map.viewport.Width < before.Width);
+            Assert.True(Span(Shown()) > Span(panned) + 10);
             map.ZoomOut();
-            Assert.True(map.viewport.Height > before.Height);
+            map.ZoomOut();
+            Assert.True(Span(Shown()) < Span(panned) - 10);
         }
 
         internal static string StyleFile(string name, params BaseCode[] codes)

@@ -87,6 +87,7 @@ namespace SharpCrossSection.Tests
             var drawing = new SectionDrawingToolbar { SectionControl = box };
             var subject = Polygon(box, drawing, new Point(100, 100), new Point(300, 100), new Point(300, 300), new Point(100, 300));
             var clip = Polygon(box, drawing, new Point(200, 50), new Point(400, 50), new Point(400, 250), new Point(200, 250));
+            var clicked = subject.Points.Select(m => m.Clone()).ToArray();
             Select(box, drawing, new Rectangle(90, 290, 20, 20));
             Assert.Same(subject, box.props.ActiveDrawingObject);
             Click(drawing, "btnObjectClip");
@@ -100,6 +101,15 @@ namespace SharpCrossSection.Tests
                 clip.TransformPoints.Max(p => p.X) - clip.TransformPoints.Min(p => p.X), clip.TransformPoints.Max(p => p.Y) - clip.TransformPoints.Min(p => p.Y));
             Assert.DoesNotContain(subject.TransformPoints, p => p.X > clipArea.Left + 1 && p.X < clipArea.Right - 1 && p.Y > clipArea.Top + 1 && p.Y < clipArea.Bottom - 1);
             Assert.Equal(SectionBox.ClickEvent.Default, box.ClickButtonEvent);
+            // The three corners left whole keep the map coordinates the mouse gave them, within
+            // the clipper's whole metres, and their distance along the section.
+            foreach (var corner in clicked.Where(m => m._pixel.X == 100 || m._pixel.Y == 300))
+            {
+                var kept = subject.Points.OrderBy(m => System.Math.Abs(m._realcoordinate.X - corner._realcoordinate.X) + System.Math.Abs(m._z - corner._z)).First();
+                Assert.InRange(kept._coordinate.X - corner._coordinate.X, -1.5f, 1.5f);
+                Assert.InRange(kept._coordinate.Y - corner._coordinate.Y, -1.5f, 1.5f);
+                Assert.InRange(kept._realcoordinate.X - corner._realcoordinate.X, -1.5f, 1.5f);
+            }
         }
 
         [Fact]

@@ -62,6 +62,12 @@ namespace SharpCrossSection.Tests
             Assert.Contains(planning.Location._z + " / " + planning.LocationEnd._z, shown);
             Click(info, "btnHolePlanningCopy");
             Assert.Equal(shown, Clipboard.GetText());
+
+            // A new plan has no end until its second click, so Info shows nothing.
+            Click(info, "btnHolePlanning");
+            box.ClickAt(200, 150);
+            Assert.Null(planning.LocationEnd);
+            Answer(() => Click(info, "btnHolePlanningInfo"));
         }
 
         [Fact]

@@ -63,7 +63,11 @@ namespace SharpCrossSection.Tests
             Assert.True(File.Exists(Path.ChangeExtension(contour, ".prj")));
 
             Apply(box, p => { p.txt_ContourSavePath.Text = contour; p.chck_ContourVisible.Checked = true; p.txt_ContourInterval.Text = "20"; });
-            Assert.True(box.props.Contour.points.Count > 20);
+            int samples = box.props.Contour.points.Count;
+            Assert.True(samples > 20);
+            // A second APPLY derives the ground line again for the new interval.
+            Apply(box, p => p.txt_ContourInterval.Text = "10");
+            Assert.True(box.props.Contour.points.Count > samples * 3 / 2);
             box.Paint();
             Click(new SectionGridToolbar { SectionControl = box }, "btnViewExtendToContour");
             Assert.InRange(box.props.Contour.ExtendZ.Y, 250, 260);
@@ -97,13 +101,14 @@ namespace SharpCrossSection.Tests
             var box = NewSection();
             var drawing = new SectionDrawingToolbar { SectionControl = box };
             DrawingTests.Polygon(box, drawing, new Point(100, 100), new Point(200, 100), new Point(150, 200));
-            DrawingTests.Polygon(box, drawing, new Point(300, 100), new Point(400, 120), new Point(380, 200), new Point(320, 210));
+            // A rectangle starts and ends at one easting and northing, with another elevation.
+            DrawingTests.Polygon(box, drawing, new Point(300, 100), new Point(400, 100), new Point(400, 200), new Point(300, 200));
             string path = TempFile("drawn.shp");
             Answer(() => Click(drawing, "btnDrawSave"), FileName(path));
             DataTable vertices = CompositionRoot.Resolve<IShapeFileExport>().ReadFromShapeFilePoint(path);
             var polygons = vertices.Rows.Cast<DataRow>().GroupBy(r => r["TextField"]).ToList();
             Assert.Equal(new object[] { "1", "2" }, polygons.Select(p => p.Key));
-            // Each ring is closed when written.
+            // Each ring is closed when written, the rectangle's with its fourth edge.
             Assert.Equal(new[] { 4, 5 }, polygons.Select(p => p.Count()));
             var second = box.props.DrawObjects[1].Points;
             // A shapefile keeps its outer rings clockwise, so the order may be turned.

@@ -92,11 +92,12 @@ namespace SharpCrossSection.Helpers
 
                 for (int i = 0; i < solution.Count(); i++)
                 {
-                    // z is the negated clipped Y; a Y of 250 gives a z of -250.
+                    // As the mouse stores them: the map coordinate on the section line, and the
+                    // distance along the section. z is the negated clipped Y; 250 gives -250.
                     realPoints[i] = new MouseInfo()
                     {
-                        _coordinate = new PointF(solution[i].X, StartArea.Y1),
-                        _realcoordinate = new PointF(transformed[i].X, GetY(transformed[i].X)),
+                        _coordinate = new PointF(transformed[i].X, GetY(transformed[i].X)),
+                        _realcoordinate = new PointF(solution[i].X, StartArea.Y1),
                         _z = solution[i].Y.Inverse()
                     };
                 }

@@ -28,13 +28,14 @@ namespace SharpCrossSection.Map
             {
                 _sectionBox = value;
 
-                // Assigning a section box resets the view to its StartArea and takes its
-                // UnitScale, so value and its props must be non-null.
+                // Assigning a section box resets the view to its StartArea, south edge first so
+                // the height is positive, and takes its UnitScale, so value and its props must be
+                // non-null.
                 viewport = RectangleF.FromLTRB(
                     _sectionBox.props.StartArea.X1,
-                    _sectionBox.props.StartArea.Y1,
+                    Math.Min(_sectionBox.props.StartArea.Y1, _sectionBox.props.StartArea.Y2),
                     _sectionBox.props.StartArea.X2,
-                    _sectionBox.props.StartArea.Y2
+                    Math.Max(_sectionBox.props.StartArea.Y1, _sectionBox.props.StartArea.Y2)
                     );
 
                 _scaleFactor = _sectionBox.UnitScale;
@@ -101,8 +102,8 @@ namespace SharpCrossSection.Map
 
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
 
-            // Width comes from the page, height from the control's own Height.
-            Render(e.Graphics, widthPix, Height);
+            // The map is a control of its own size, so it renders at its own Width and Height.
+            Render(e.Graphics, Width, Height);
 
             base.OnPaint(e);
         }      
@@ -153,7 +154,13 @@ namespace SharpCrossSection.Map
                 return;
 
             float aspectRatio = width / height;
-            float viewAspectRatio = Math.Abs(viewport.Width / viewport.Height);
+            // The view is turned by the azimuth below, so it has to hold the bounds of the turned
+            // viewport. Example: 100 x 100 turned 45 degrees needs about 141 x 141.
+            double turn = _sectionBox.props.Azimuth * Numericfunctions.DEGREEStoRADIANS;
+            adjustedViewport = viewport;
+            adjustedViewport.Inflate((float)(Math.Abs(viewport.Width * Math.Cos(turn)) + Math.Abs(viewport.Height * Math.Sin(turn)) - viewport.Width) / 2f,
+                (float)(Math.Abs(viewport.Width * Math.Sin(turn)) + Math.Abs(viewport.Height * Math.Cos(turn)) - viewport.Height) / 2f);
+            float viewAspectRatio = Math.Abs(adjustedViewport.Width / adjustedViewport.Height);
 
             double mapZoom = ScaleCalculations.GetMapZoomFromScaleNonLatLong(_sectionBox.UnitScale, 1.0, (int)e.DpiX, width);
            
@@ -163,8 +170,6 @@ namespace SharpCrossSection.Map
            
             
 
-            adjustedViewport = viewport;
-          
 
             // Widens the viewport on both sides to match the control's aspect. Example: viewport
             // 100 x 50, aspect 4 gives (4 * 50 - 100) / 2 = 50 per side, 200 wide.
@@ -183,8 +188,8 @@ namespace SharpCrossSection.Map
 
             // Reset each paint so translations and rotations don't pile up across redraws.
             transform.Reset();
-            // Pixels per world unit. Example: 800 px over a mapZoom of 400 gives 2.
-            scale = (float)(width / mapZoom);
+            // Pixels per world unit. Example: 800 px over an adjusted viewport 400 wide gives 2.
+            scale = width / adjustedViewport.Width;
 
             // Appended translate then scale, so the offsets are in world units and get multiplied
             // by scale.
@@ -196,8 +201,9 @@ namespace SharpCrossSection.Map
 
             transform.Scale(scale, scale, MatrixOrder.Append);
 
-             // Pixel position of _center under the current transform, with Y taken downward from
-             // OffsetY.
+             // The centre follows the viewport, so pans and zooms move the view. Its pixel
+             // position under the current transform has Y taken downward from OffsetY.
+             _center = new PointF(adjustedViewport.X + adjustedViewport.Width / 2f, adjustedViewport.Y + adjustedViewport.Height / 2f);
              PointF center_m = new PointF(_center.X * scale+transform.OffsetX,transform.OffsetY - _center.Y * scale);
                         
              float dx = Math.Abs(width/2.0f - center_m.X);
@@ -231,13 +237,13 @@ namespace SharpCrossSection.Map
         }
 
         /// <summary>
-        /// World-space point read by the next Render; SetCenter does not repaint, so callers
-        /// invalidate afterwards.
+        /// Moves the viewport so its middle is the world-space point; SetCenter does not repaint,
+        /// so callers invalidate afterwards.
         /// </summary>
         private PointF _center = PointF.Empty;
         public void SetCenter(PointF center)
         {
-            this._center = center;            
+            viewport.Offset(center.X - (viewport.Left + viewport.Right) / 2f, center.Y - (viewport.Top + viewport.Bottom) / 2f);
         }
 
         
@@ -299,7 +305,7 @@ namespace SharpCrossSection.Map
         public void ZoomIn()
         {
             float newWidth = -viewport.Width * .100f;
-            float newHeight = viewport.Height * .100f;
+            float newHeight = -viewport.Height * .100f;
             viewport.Inflate(newWidth, newHeight);
             Invalidate();
         }

@@ -58,6 +58,9 @@ namespace SharpCrossSection.Map
 
                 DrillHole drill = SectionMapControl.SectionControl.props.Hole;                
                 SectionMapControl.viewport = drill.ExtendHoles;
+                // One step out leaves a margin, so the outermost collars keep their marks and
+                // labels inside the map.
+                SectionMapControl.ZoomOut();
 
                 // X is the midpoint; Y averages absolute values, e.g. Top -500 and Bottom -300
                 // give 400.

@@ -23,11 +23,8 @@ namespace SharpCrossSection.Objects
                 return _locationEnd;
             }
             set{
-                // A null value is ignored, so a previously set end point is kept.
-                if(value != null){
-                    _locationEnd = value;
-                }
-
+                // A null value clears the end point, so a fresh plan shows no old finish.
+                _locationEnd = value;
             }
         }
 

@@ -361,7 +361,8 @@ namespace ArcShapeFile
                     ? new CoordinateZM(v.X_Cord, v.Y_Cord, v.Z ?? 0, v.M ?? double.NaN)
                     : new Coordinate(v.X_Cord, v.Y_Cord));
             }
-            if (ring.Count > 0 && !ring[0].Equals2D(ring[ring.Count - 1]))
+            // A PolygonZ ring is closed only where its ends also share the elevation.
+            if (ring.Count > 0 && !(ring[0].Equals2D(ring[ring.Count - 1]) && (!withZ || ring[0].Z == ring[ring.Count - 1].Z)))
             {
                 ring.Add(ring[0].Copy());
             }
