@@ -17,7 +17,7 @@ namespace SharpCrossSection.Example
             Application.EnableVisualStyles();
             i18n.Lang = "English";
 
-            Form form = new Form { Text = "SharpCrossSection", Width = 1450, Height = 850 };
+            Form form = new Form { Text = "SharpCrossSection", Width = 1500, Height = 850 };
 
             // The section box comes first: its constructor wires the services the toolbars use.
             SectionBox section = new SectionBox { Dock = DockStyle.Fill };
@@ -30,7 +30,7 @@ namespace SharpCrossSection.Example
             SectionMap map = new SectionMap { Dock = DockStyle.Fill };
             map.SectionControl = section;
             SectionMapToolbar mapToolbar = new SectionMapToolbar { SectionMapControl = map };
-            Panel mapPanel = new Panel { Dock = DockStyle.Right, Width = 250 };
+            Panel mapPanel = new Panel { Dock = DockStyle.Right, Width = 300 };
             mapPanel.Controls.Add(map);
             mapPanel.Controls.Add(mapToolbar);
 
