@@ -119,43 +119,7 @@ namespace SharpCrossSection.Objects
                 return;
 
 
-            // Legend positions are in hundredths of an inch, scaled by DpiX on both axes.
-            g.DrawString("Assay", FontPoint, Brushes.Black, left * g.DpiX / 100, top * g.DpiX / 100);
-
-            top += (int)g.MeasureString("Assay", FontPoint).Height + 5;
-
-
-
-            foreach (var rock in LithologyCodes.OfType<AssayCode>().ToList())
-            {
-
-                g.FillRectangle(new SolidBrush(rock.Color), left * g.DpiX / 100, top * g.DpiX / 100, Box * g.DpiX / 100, Box * g.DpiX / 100);
-
-                g.DrawString(rock.Label, FontPoint, Brushes.Black, (left + Box + 2) * g.DpiX / 100, top * g.DpiX / 100);
-
-                // Top advances in hundredths of an inch, by one box plus a 5-unit gap.
-                top += (Box + 5);
-
-            }
-
-            // define o tamanho do proximo box, com base no maior nome de litologia atual
-            var r = LithologyCodes.OfType<AssayCode>().OrderByDescending(m => m.Label.Length).FirstOrDefault();
-
-            // tamanho da coluna com base na maior litologia
-            var wid = (int)g.MeasureString(r.Label, Font).Width + 20 + Box;
-            
-			// Right receives this column's width, not an absolute edge.
-			right = wid;
-
-            if (bottom < top)
-                bottom = top;
-
-            // With LegendNewColumn, the next legend starts a new column at the top row.
-            if (LegendNewColumn)
-            {
-                left += wid;
-                top = starty;
-            }
+            DrawLegendColumn(g, "Assay", LithologyCodes.OfType<AssayCode>().ToList(), rock => new SolidBrush(rock.Color), ref top, ref left, ref bottom, ref right, starty);
         }
 
     }

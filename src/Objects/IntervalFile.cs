@@ -39,6 +39,41 @@ namespace SharpCrossSection.Objects
         private IData _dataSource;
         public abstract void Draw(Graphics g, float angle);
         public abstract void DrawLegend(Graphics g, ref int top, ref int left, ref int bottom, ref int right, int startx, int starty);
+
+        /// <summary>
+        /// Draws a legend column: the title, then a box filled by fill and the label of each code.
+        /// Positions are in hundredths of an inch, scaled by DpiX on both axes.
+        /// </summary>
+        protected void DrawLegendColumn<T>(Graphics g, string title, List<T> codes, System.Func<T, Brush> fill, ref int top, ref int left, ref int bottom, ref int right, int starty) where T : BaseCode
+        {
+            g.DrawString(title, FontPoint, Brushes.Black, left * g.DpiX / 100, top * g.DpiX / 100);
+            top += (int)g.MeasureString(title, FontPoint).Height + 5;
+
+            foreach (var code in codes)
+            {
+                using (Brush brush = fill(code))
+                    g.FillRectangle(brush, left * g.DpiX / 100, top * g.DpiX / 100, Box * g.DpiX / 100, Box * g.DpiX / 100);
+                g.DrawString(code.Label, FontPoint, Brushes.Black, (left + Box + 2) * g.DpiX / 100, top * g.DpiX / 100);
+                // Top advances in hundredths of an inch, by one box plus a 5-unit gap.
+                top += (Box + 5);
+            }
+
+            // The column is as wide as its longest label; right receives this width, not an
+            // absolute edge.
+            var widest = codes.OrderByDescending(m => m.Label.Length).FirstOrDefault();
+            var wid = (int)g.MeasureString(widest.Label, Font).Width + 20 + Box;
+            right = wid;
+
+            if (bottom < top)
+                bottom = top;
+
+            // With LegendNewColumn, the next legend starts a new column at the top row.
+            if (LegendNewColumn)
+            {
+                left += wid;
+                top = starty;
+            }
+        }
         public Font Font
         {
             get { return _font; }

@@ -73,30 +73,7 @@ namespace SharpCrossSection.Objects
             if (codes.Count == 0)
                 return;
 
-            // Positions are in hundredths of an inch, as in IntervalAssay's legend.
-            g.DrawString("Lithology", FontPoint, Brushes.Black, left * g.DpiX / 100, top * g.DpiX / 100);
-            top += (int)g.MeasureString("Lithology", FontPoint).Height + 5;
-
-            foreach (var rock in codes)
-            {
-                using (Brush fill = Fill(rock))
-                    g.FillRectangle(fill, left * g.DpiX / 100, top * g.DpiX / 100, Box * g.DpiX / 100, Box * g.DpiX / 100);
-                g.DrawString(rock.Label, FontPoint, Brushes.Black, (left + Box + 2) * g.DpiX / 100, top * g.DpiX / 100);
-                top += (Box + 5);
-            }
-
-            var widest = codes.OrderByDescending(m => m.Label.Length).First();
-            var wid = (int)g.MeasureString(widest.Label, Font).Width + 20 + Box;
-            right = wid;
-
-            if (bottom < top)
-                bottom = top;
-
-            if (LegendNewColumn)
-            {
-                left += wid;
-                top = starty;
-            }
+            DrawLegendColumn(g, "Lithology", codes, Fill, ref top, ref left, ref bottom, ref right, starty);
         }
     }
 }
