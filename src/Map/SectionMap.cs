@@ -90,16 +90,6 @@ namespace SharpCrossSection.Map
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // PrintableArea is in hundredths of an inch; landscape swaps its sides so width
-            // follows the page's long edge.
-            RectangleF drawArea = SectionControl.printDocument1.DefaultPageSettings.PrintableOrPaperArea();
-
-            if (SectionControl.printDocument1.DefaultPageSettings.Landscape) drawArea = new RectangleF(0f, 0f, drawArea.Height, drawArea.Width);
-
-            // Example: 850 hundredths at 96 DPI gives 96 * 850 / 100 = 816 pixels.
-            float widthPix = Convert.ToSingle(e.Graphics.DpiX * drawArea.Width / 100f); //horizontal dimension minus margins                           // p.DefaultPageSettings.PrintableArea is in 100ths of an inch
-            float heightPix = Convert.ToSingle(e.Graphics.DpiY * drawArea.Height / 100f); //vertical dimension minus margins
-
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
 
             // The map is a control of its own size, so it renders at its own Width and Height.
@@ -162,15 +152,6 @@ namespace SharpCrossSection.Map
                 (float)(Math.Abs(viewport.Width * Math.Sin(turn)) + Math.Abs(viewport.Height * Math.Cos(turn)) - viewport.Height) / 2f);
             float viewAspectRatio = Math.Abs(adjustedViewport.Width / adjustedViewport.Height);
 
-            double mapZoom = ScaleCalculations.GetMapZoomFromScaleNonLatLong(_sectionBox.UnitScale, 1.0, (int)e.DpiX, width);
-           
-
-            double MapZoomHeight= ScaleCalculations.GetMapZoomFromScaleNonLatLong(_sectionBox.UnitScale, 1.0, (int)e.DpiX, height);
-            float ratioMap = (float)(mapZoom / MapZoomHeight);
-           
-            
-
-
             // Widens the viewport on both sides to match the control's aspect. Example: viewport
             // 100 x 50, aspect 4 gives (4 * 50 - 100) / 2 = 50 per side, 200 wide.
             if (aspectRatio > viewAspectRatio)
@@ -201,25 +182,6 @@ namespace SharpCrossSection.Map
 
             transform.Scale(scale, scale, MatrixOrder.Append);
 
-             // The centre follows the viewport, so pans and zooms move the view. Its pixel
-             // position under the current transform has Y taken downward from OffsetY.
-             _center = new PointF(adjustedViewport.X + adjustedViewport.Width / 2f, adjustedViewport.Y + adjustedViewport.Height / 2f);
-             PointF center_m = new PointF(_center.X * scale+transform.OffsetX,transform.OffsetY - _center.Y * scale);
-                        
-             float dx = Math.Abs(width/2.0f - center_m.X);
-             // Measured against the control's Height, not the height argument.
-             float dy = Math.Abs(Height / 2 - center_m.Y);
-
-             float dXmeter = (float)ScaleCalculations.GetMapZoomFromScaleNonLatLong(_sectionBox.UnitScale,1.0, (int)e.DpiX, dx);
-             float dYmeter = (float)ScaleCalculations.GetMapZoomFromScaleNonLatLong(_sectionBox.UnitScale,1.0, (int)e.DpiX, dy);
-
-            // Translate with no order argument prepends, so the shift acts in world units before
-            // scaling.
-            if (width / 2 < center_m.X && Height / 2 < center_m.Y)
-                transform.Translate(-dXmeter, -dYmeter);
-            else
-                transform.Translate(dXmeter, dYmeter);
-
             // Appended last, so the azimuth in degrees rotates the finished view around the middle
             // of the drawing area.
             transform.RotateAt((float)_sectionBox.props.Azimuth, new PointF(width / 2f, height / 2f), MatrixOrder.Append);
@@ -240,7 +202,6 @@ namespace SharpCrossSection.Map
         /// Moves the viewport so its middle is the world-space point; SetCenter does not repaint,
         /// so callers invalidate afterwards.
         /// </summary>
-        private PointF _center = PointF.Empty;
         public void SetCenter(PointF center)
         {
             viewport.Offset(center.X - (viewport.Left + viewport.Right) / 2f, center.Y - (viewport.Top + viewport.Bottom) / 2f);
