@@ -170,12 +170,13 @@ namespace SharpCrossSection
         public SharpCrossSection.Objects.GridSystem gs = new SharpCrossSection.Objects.GridSystem();
 
         /// <summary>
-        /// This replaces the parameter form with a new one and rebuilds the section from
+        /// This disposes the parameter form, replaces it with a new one and rebuilds the section from
         /// _sectionLine without showing the dialog. Contour points are derived again for the new
         /// line.
         /// </summary>
         void NewSection()
         {
+            prms?.Dispose();
             prms = new SectionParams();
             if (DataList != null && DataList.Count() > 0)
                 prms.DataSource = DataList;
@@ -297,8 +298,8 @@ namespace SharpCrossSection
                     Invalidate();
                     break;
                 // Selection takes two clicks: the first click sets corner 0, and later clicks set
-                // corner 1. All selections are cleared, and then the first object found inside the
-                // area becomes active.
+                // corner 1. All selections and the active object are cleared, and then the first
+                // object found inside the area becomes active.
                 case ClickEvent.Select:
                     if (_selectArea[0] == null)
                         _selectArea[0] = _mouseInfo.Clone();
@@ -310,6 +311,7 @@ namespace SharpCrossSection
                         Invalidate();
                         foreach (var item in props.DrawObjects.Where(m => m.Select == true).ToList())
                             item.Select = false;
+                        props.ActiveDrawingObject = null;
 
                         foreach (var item in props.DrawObjects)
                         {
@@ -464,7 +466,8 @@ namespace SharpCrossSection
             DPI = dpi;
 
             e.Clear(Color.White);
-            e.DrawString("sections.example.........", new Font("Tahoma", 10), Brushes.Blue, 1, 1);
+            using (Font font = new Font("Tahoma", 10))
+                e.DrawString("sections.example.........", font, Brushes.Blue, 1, 1);
             e.SmoothingMode = SmoothingMode.AntiAlias;
 
             double _realscaleX = ScaleCalculations.GetMapZoomFromScaleNonLatLong(_unitScale, 1, dpi, width);
@@ -565,7 +568,9 @@ namespace SharpCrossSection
                     Numericfunctions.Inverse(_selectArea[0]._z),
                     _selectArea[1]._realcoordinate.X,
                     Numericfunctions.Inverse(_selectArea[1]._z));
-                e.DrawRectangle(Pens.Blue, rct.Left, rct.Top, rct.Width, rct.Height);
+                // The corners may come in any order, so the rectangle is drawn from its smaller
+                // edges with positive sizes.
+                e.DrawRectangle(Pens.Blue, Math.Min(rct.Left, rct.Right), Math.Min(rct.Top, rct.Bottom), Math.Abs(rct.Width), Math.Abs(rct.Height));
             }
             gs.AdjustedViewport = adjustedViewport;
             gs.HorizontalLines(e);
@@ -891,7 +896,11 @@ namespace SharpCrossSection
                 // empty instead of throwing.
                 if (System.IO.File.Exists(props.Title.FileName))
                 {
-                    prms.pic_TitleLogo.Image = Image.FromFile(props.Title.FileName);
+                    // The logo is copied, so the file is not held open, and the previous one is
+                    // released.
+                    prms.pic_TitleLogo.Image?.Dispose();
+                    using (Image logo = Image.FromFile(props.Title.FileName))
+                        prms.pic_TitleLogo.Image = new Bitmap(logo);
                     prms.pic_TitleLogo.ImageLocation = props.Title.FileName;
                 }
                 prms.btn_CaptionFont.Font = props.Title.Font;

@@ -188,13 +188,15 @@ namespace SharpCrossSection
             SectionControl.ClickButtonEvent = SectionBox.ClickEvent.Default;
 
             if (SectionControl.props.ActiveDrawingObject == null) return;
-            SharpStyleEditor.GeologyLithology frmEditSymbol = new SharpStyleEditor.GeologyLithology();
-            // Cancel or no selected code leaves the object unchanged; both the symbol name and
-            // lithology code are set together.
-            if (frmEditSymbol.ShowDialog() == DialogResult.Cancel) return;
-            if (frmEditSymbol.lstCode.SelectedIndex < 0) return;
-            SectionControl.props.ActiveDrawingObject.SymbolName = frmEditSymbol.lstCode.SelectedItem.ToString();
-            SectionControl.props.ActiveDrawingObject.LithologyCode = frmEditSymbol.ActiveLithology;
+            using (SharpStyleEditor.GeologyLithology frmEditSymbol = new SharpStyleEditor.GeologyLithology())
+            {
+                // Cancel or no selected code leaves the object unchanged; both the symbol name and
+                // lithology code are set together.
+                if (frmEditSymbol.ShowDialog() == DialogResult.Cancel) return;
+                if (frmEditSymbol.lstCode.SelectedIndex < 0) return;
+                SectionControl.props.ActiveDrawingObject.SymbolName = frmEditSymbol.lstCode.SelectedItem.ToString();
+                SectionControl.props.ActiveDrawingObject.LithologyCode = frmEditSymbol.ActiveLithology;
+            }
             SectionControl.Invalidate();
         }
 

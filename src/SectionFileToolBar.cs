@@ -175,7 +175,7 @@ namespace SharpCrossSection
       private void Open(string FileName)
       {
          FileInfo fileInfo = new FileInfo(FileName);
-         switch (fileInfo.Extension)
+         switch (fileInfo.Extension.ToLowerInvariant())
          {
             case (".xls"):
             case (".xlsx"):
@@ -297,7 +297,8 @@ namespace SharpCrossSection
                      
                         SectionControl.props = JsonConvert.DeserializeObject<SectionProperties>(fileContents, new JsonSerializerSettings
                         {
-                           TypeNameHandling = TypeNameHandling.Auto
+                           TypeNameHandling = TypeNameHandling.Auto,
+                           SerializationBinder = new SectionTypeBinder()
                         });
                         if (SectionControl.props != null && !string.IsNullOrEmpty(SectionControl.props.DataSourceFile))
                            Open(SectionControl.props.DataSourceFile);
@@ -458,6 +459,31 @@ namespace SharpCrossSection
             this.btnContour});
          this.ResumeLayout(false);
 
+      }
+
+      /// <summary>
+      /// Binds only the types a saved section holds: this library's and the style library's,
+      /// System.Drawing's, primitives and strings, and arrays or Lists of these. Any other $type in
+      /// an opened file is refused, so the file cannot create other .NET types.
+      /// </summary>
+      private class SectionTypeBinder : Newtonsoft.Json.Serialization.DefaultSerializationBinder
+      {
+         public override Type BindToType(string assemblyName, string typeName)
+         {
+            Type type = base.BindToType(assemblyName, typeName);
+            if (!IsSectionType(type))
+               throw new JsonSerializationException("Type '" + typeName + "' is not allowed in a section file.");
+            return type;
+         }
+
+         private static bool IsSectionType(Type t)
+         {
+            if (t.IsArray) return IsSectionType(t.GetElementType());
+            if (t.IsGenericType)
+               return t.GetGenericTypeDefinition() == typeof(List<>) && IsSectionType(t.GetGenericArguments()[0]);
+            return t.IsPrimitive || t == typeof(string) || t.Assembly == typeof(SectionProperties).Assembly
+               || t.Assembly == typeof(SharpStyleEditor.Models.BaseCode).Assembly || t.Assembly == typeof(PointF).Assembly;
+         }
       }
    }
 }

@@ -34,9 +34,9 @@ namespace SharpCrossSection
         }
         public void SetScale(float scale)
         {
-            // FindString matches the first item that starts with the text. When nothing matches,
-            // the index becomes -1 and UnitScale is left unchanged.
-            cmbScaleList.SelectedIndex = cmbScaleList.FindString(scale.ToString());
+            // FindStringExact matches the whole item text, so 100 does not pick 1000. When nothing
+            // matches, the index becomes -1 and UnitScale is left unchanged.
+            cmbScaleList.SelectedIndex = cmbScaleList.FindStringExact(scale.ToString());
         }
         #endregion
 
@@ -101,9 +101,10 @@ namespace SharpCrossSection
         private void txtArrowStep_TextChanged(object sender, EventArgs e)
         {
             float step;
-            // Unparseable text keeps the previous step. There is no range check, so 0 stops
-            // panning and a negative value reverses direction.
-            if (float.TryParse(txtArrowStep.Text, out step))
+            // The step is read with a dot for decimals, as in the initial 0.1, whatever the
+            // culture. Unparseable text keeps the previous step. There is no range check, so 0
+            // stops panning and a negative value reverses direction.
+            if (float.TryParse(txtArrowStep.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out step))
                 Step = step;
         }
 

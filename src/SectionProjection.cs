@@ -21,9 +21,9 @@ namespace SharpCrossSection
         public PointF Project(PointF geographicCoordinate)
         {
             PointF projectedCoordinate = new PointF();
-            // X is rounded to whole metres and Y is not. For example, 1° gives 111319.49, stored
-            // as 111319. A round trip recovers X only to about 4.5e-6°.
-            double x = Math.Round(geographicCoordinate.X * Numericfunctions.DEGREEStoRADIANS * Math.Cos(0d) * WGS84SEMIMAJOR);
+            // X and Y keep their fractions, so Deproject restores the longitude. For example, 1°
+            // gives 111319.49.
+            double x = geographicCoordinate.X * Numericfunctions.DEGREEStoRADIANS * Math.Cos(0d) * WGS84SEMIMAJOR;
             projectedCoordinate.X = (float)x;
             projectedCoordinate.Y = (float)(geographicCoordinate.Y * Numericfunctions.DEGREEStoRADIANS * WGS84SEMIMAJOR);
             return projectedCoordinate;

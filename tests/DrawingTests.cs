@@ -92,6 +92,9 @@ namespace SharpCrossSection.Tests
             Assert.Same(subject, box.props.ActiveDrawingObject);
             Click(drawing, "btnObjectClip");
             Answer(() => box.ClickAt(500, 500), Press("Yes"));
+            // A selection that holds no polygon asks nothing and leaves the square whole.
+            Answer(() => Select(box, drawing, new Rectangle(600, 400, 20, 20)));
+            Assert.Equal(4, subject.TransformPoints.Length);
             Answer(() => Select(box, drawing, new Rectangle(390, 40, 20, 20)), Press("Yes"));
 
             // The square loses its top right quarter: six corners remain, none inside the clip.

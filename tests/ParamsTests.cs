@@ -70,6 +70,14 @@ namespace SharpCrossSection.Tests
             Answer(() => Click(otherFiles, "btnOpen"), FileName(path), Press("Yes"));
             Assert.Empty(other.props.DrawObjects);
             Assert.Equal(320, other.props.MaxElevation);
+
+            // A file naming a type that no saved section holds is refused with a message, and the
+            // section keeps its settings.
+            string foreign = TempFile("foreign.sff");
+            System.IO.File.WriteAllText(foreign, System.IO.File.ReadAllText(path).Replace("Generic.List`1[[SharpCrossSection.Models._3D", "ObjectModel.Collection`1[[SharpCrossSection.Models._3D"));
+            var kept = other.props;
+            Answer(() => Click(otherFiles, "btnOpen"), FileName(foreign), Press("No"), Press("OK"));
+            Assert.Same(kept, other.props);
         }
     }
 }

@@ -51,6 +51,14 @@ namespace SharpCrossSection.Tests
             Assert.Equal(before.X + before.Width * 0.5f, box.viewport.X, 1);
             Click(toolbar, "btnTop");
             Assert.Equal(before.Y - before.Height * 0.5f, box.viewport.Y, 1);
+            // Where a dot groups thousands, the step's dot still marks its decimals.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Item<System.Windows.Forms.ToolStripTextBox>(toolbar, "txt_ArrowStep").Text = "0.25"; }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            before = box.viewport;
+            Click(toolbar, "btnLeft");
+            Assert.Equal(before.X - before.Width * 0.25f, box.viewport.X, 1);
             var list = Item<System.Windows.Forms.ToolStripComboBox>(toolbar, "cmbScaleList");
             list.SelectedIndex = list.Items.Count - 1;
             Assert.Equal(float.Parse(list.Items[list.Items.Count - 1].ToString()), box.UnitScale);

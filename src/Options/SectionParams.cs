@@ -365,9 +365,11 @@ namespace SharpCrossSection.Options
             open.Filter = "Image|*.jpg|Bitmap|*.bmp|PNG|*.png";
             if (open.ShowDialog() == DialogResult.Cancel) return;
 
-            // Image.FromFile keeps the file open for as long as the image lives. The path is also
-            // kept in ImageLocation so it can be read back from the control.
-            pic_TitleLogo.Image = Image.FromFile(open.FileName);
+            // The image is copied, so the file is not held open, and the previous one is released.
+            // The path is also kept in ImageLocation so it can be read back from the control.
+            pic_TitleLogo.Image?.Dispose();
+            using (Image logo = Image.FromFile(open.FileName))
+                pic_TitleLogo.Image = new Bitmap(logo);
             pic_TitleLogo.ImageLocation = open.FileName;
         }
 
@@ -459,13 +461,12 @@ namespace SharpCrossSection.Options
                 if (open.ShowDialog() == DialogResult.Cancel) return;
                 fc.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = open.FileName;
             }
-            else if (fc.Columns[e.ColumnIndex].Name == "SingleColor")
+            else if (fc.Columns[e.ColumnIndex].Name == "SingleColor" && e.RowIndex >= 0)
             {
                 // A new dialog is used here instead of the shared colorDialog, so it does not open
-                // on the last colour picked elsewhere.
+                // on the last colour picked elsewhere. Cancel keeps the cell's colour.
                 ColorDialog colorDialog = new ColorDialog();
-                if (colorDialog.ShowDialog() == DialogResult.Cancel &&
-                    (bool) fc.Rows[e.RowIndex].Cells[e.ColumnIndex].Value) return;
+                if (colorDialog.ShowDialog() == DialogResult.Cancel) return;
 
                 // The colour is kept in the cell style's BackColor. The cell value remains the
                 // checkbox state.
