@@ -13,8 +13,7 @@ namespace SharpCrossSection.Data
     public class Data : IData
     {
         /// <summary>
-        /// Provider(viewer) adds to this table. A second call adds the same column names again, and
-        /// DataTable throws DuplicateNameException.
+        /// Each Provider call replaces this table with the one it reads.
         /// </summary>
         DataTable dt = new DataTable();
 
@@ -64,6 +63,7 @@ namespace SharpCrossSection.Data
 
         public DataTable Provider(DataGridView viewer)
         {
+            this.dt = new DataTable();
             foreach (DataGridViewColumn col in viewer.Columns)
             {
                 // Columns are named by header text, so two grid columns with the same header throw

@@ -7,8 +7,9 @@ using System.Windows.Forms;
 namespace SharpCrossSection.Helpers
 {
     /// <summary>
-    /// Loads the language file once, on first use. While Lang is null, Get and GetSectionParams
-    /// return the key unchanged, so a null Lang turns translation off.
+    /// Loads the language file once, on first use. While Lang is null, or when the file is
+    /// missing, Get and GetSectionParams return the key unchanged, so a null Lang turns
+    /// translation off.
     /// </summary>
     public static class i18n
     {
@@ -60,7 +61,7 @@ namespace SharpCrossSection.Helpers
             /// no need for projects i18n so
             /// return only key
             /// </summary>
-            if (_lang == null)
+            if (_lang == null || convertToJson == null)
                 return Key;
             // Lang must match a top-level name in the file, and Key a name under it.
             return convertToJson[_lang][Key];
@@ -73,7 +74,7 @@ namespace SharpCrossSection.Helpers
             /// no need for projects i18n so
             /// return only key
             /// </summary>
-            if (_lang == null)
+            if (_lang == null || convertToJson == null)
                 return Key;
             // Section parameters sit one level deeper, under "SectionParams" within the chosen
             // language.
@@ -83,6 +84,8 @@ namespace SharpCrossSection.Helpers
         public static List<string> All()
         {
             var all = new List<string>();
+            // Without the language file the list stays empty.
+            if (convertToJson == null) return all;
             // Each top-level property name is a language that can be assigned to Lang.
             foreach (var item in convertToJson)
             {

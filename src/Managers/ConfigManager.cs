@@ -41,12 +41,12 @@ namespace SharpCrossSection.Managers
         }
 
         /// <summary>
-        /// Rewrites the whole file on every call; StreamWriter creates the file but not the Helper
-        /// folder.
+        /// Rewrites the whole file on every call, creating the Helper folder when it is missing.
         /// </summary>
         public void set(string key, string value)
         {
             convertToJson[key] = value;
+            Directory.CreateDirectory(Path.GetDirectoryName(configFile));
             using (StreamWriter sr = new StreamWriter(configFile))
             {
                 sr.Write(JsonConvert.SerializeObject(convertToJson));

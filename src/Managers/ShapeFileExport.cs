@@ -82,52 +82,54 @@ namespace SharpCrossSection.Managers
             var name = Path.GetFileNameWithoutExtension(FileName) ;
             var mysFile = Path.Combine(Path.GetDirectoryName(FileName), name + ".shp");
             var mysPrjFile = Path.Combine(Path.GetDirectoryName(FileName), name + ".prj");
-            ShapeFile mshpFile = new ShapeFile();
-            mshpFile.Open(mysFile, eShapeType.Point);
-            foreach (System.Windows.Forms.DataGridViewColumn col in viewer.Columns)
+            using (ShapeFile mshpFile = new ShapeFile())
             {
-                Field myField = new Field();
-                FindTypeFromDataTable(col.ValueType.FullName, myField);
-                myField.Name = col.Name;
-                mshpFile.Fields.Add(myField);
-                // Field definitions are written again after each column is added.
-                mshpFile.WriteFieldDefs();
-            }
-            foreach (System.Windows.Forms.DataGridViewRow row in viewer.Rows)
-            {
-
-                // Rows with an empty id cell, such as the grid's new-row line, are skipped
-                // entirely.
-                if (string.IsNullOrEmpty(System.Convert.ToString(row.Cells["id"].Value)))
+                mshpFile.Open(mysFile, eShapeType.Point);
+                foreach (System.Windows.Forms.DataGridViewColumn col in viewer.Columns)
                 {
-                    continue;
+                    Field myField = new Field();
+                    FindTypeFromDataTable(col.ValueType.FullName, myField);
+                    myField.Name = col.Name;
+                    mshpFile.Fields.Add(myField);
+                    // Field definitions are written again after each column is added.
+                    mshpFile.WriteFieldDefs();
                 }
-                if (row.Cells[Easting].Value != null && row.Cells[Northing].Value != null && Numericfunctions.IsNumeric(System.Convert.ToString(row.Cells[Easting].Value)) && Numericfunctions.IsNumeric(System.Convert.ToString(row.Cells[Northing].Value)))
-                {                 
-                    // The point is built as WKT text, so the cell values must print as plain
-                    // numbers with no grouping separators.
-                    var vertice = string.Format("POINT ({0} {1})", row.Cells[Easting].Value, row.Cells[Northing].Value);
-                    mshpFile.Vertices.Add(vertice); foreach (System.Windows.Forms.DataGridViewColumn col in viewer.Columns)
-                    { 
-                    object val = row.Cells[col.Name].Value;
-                       if(val!=null && !string.IsNullOrEmpty(val.ToString()))
-                        {
-                            // Shapefile field names hold at most 10 characters, so the lookup uses
-                            // the first 10 characters of the column name.
-                            string colName = col.Name.Length > 10 ? col.Name.Substring(0, 10) :col.Name;
-                            // Only numeric values with a decimal mark are rounded to 5 places;
-                            // whole numbers are stored as they are.
-                            if ((mshpFile.Fields[colName].Type == eFieldType.Numeric || mshpFile.Fields[colName].Type == eFieldType.Float)&&(val.ToString().IndexOf(".")>-1 || val.ToString().IndexOf(",")>-1)) 
-                                val =  System.Math.Round(double.Parse(val.ToString()),5);
+                foreach (System.Windows.Forms.DataGridViewRow row in viewer.Rows)
+                {
+
+                    // Rows with an empty id cell, such as the grid's new-row line, are skipped
+                    // entirely.
+                    if (string.IsNullOrEmpty(System.Convert.ToString(row.Cells["id"].Value)))
+                    {
+                        continue;
+                    }
+                    if (row.Cells[Easting].Value != null && row.Cells[Northing].Value != null && Numericfunctions.IsNumeric(System.Convert.ToString(row.Cells[Easting].Value)) && Numericfunctions.IsNumeric(System.Convert.ToString(row.Cells[Northing].Value)))
+                    {                 
+                        // The point is built as WKT text, so the cell values must print as plain
+                        // numbers with no grouping separators.
+                        var vertice = string.Format("POINT ({0} {1})", row.Cells[Easting].Value, row.Cells[Northing].Value);
+                        mshpFile.Vertices.Add(vertice); foreach (System.Windows.Forms.DataGridViewColumn col in viewer.Columns)
+                        { 
+                        object val = row.Cells[col.Name].Value;
+                           if(val!=null && !string.IsNullOrEmpty(val.ToString()))
+                            {
+                                // Shapefile field names hold at most 10 characters, so the lookup uses
+                                // the first 10 characters of the column name.
+                                string colName = col.Name.Length > 10 ? col.Name.Substring(0, 10) :col.Name;
+                                // Only numeric values with a decimal mark are rounded to 5 places;
+                                // whole numbers are stored as they are.
+                                if ((mshpFile.Fields[colName].Type == eFieldType.Numeric || mshpFile.Fields[colName].Type == eFieldType.Float)&&(val.ToString().IndexOf(".")>-1 || val.ToString().IndexOf(",")>-1)) 
+                                    val =  System.Math.Round(double.Parse(val.ToString()),5);
                            
-                            mshpFile.Fields[colName].Value = val; 
-                        }
+                                mshpFile.Fields[colName].Value = val; 
+                            }
                        
 
+                        }
+                        // Rows that fail the coordinate check write no shape, so their attributes
+                        // never reach the file.
+                        mshpFile.WriteShape(); 
                     }
-                    // Rows that fail the coordinate check write no shape, so their attributes
-                    // never reach the file.
-                    mshpFile.WriteShape(); 
                 }
             }
 
@@ -151,22 +153,24 @@ namespace SharpCrossSection.Managers
             var name = Path.GetFileNameWithoutExtension(FileName);
             var mysFile = Path.Combine(Path.GetDirectoryName(FileName), name + ".shp");
             var mysPrjFile = Path.Combine(Path.GetDirectoryName(FileName), name + ".prj"); 
-            ShapeFile mshpFile = new ShapeFile();
-            mshpFile.Open(mysFile, eShapeType.Polygon);
-            Field myField = new Field();
-            myField.Type = eFieldType.Double;
-            myField.Name = "Elevation"; 
-             mshpFile.Fields.Add(myField);
-            mshpFile.WriteFieldDefs();
-            foreach (vtDEM dm in _dems)
+            using (ShapeFile mshpFile = new ShapeFile())
             {
-                // Y passes through Inverse before it is written.
-                mshpFile.Vertices.Add(dm.p1.X, SharpCrossSection.Helpers.Numericfunctions.Inverse(dm.p1.Y));
-                mshpFile.Vertices.Add(dm.p2.X, SharpCrossSection.Helpers.Numericfunctions.Inverse(dm.p2.Y));
-                mshpFile.Vertices.Add(dm.p3.X, SharpCrossSection.Helpers.Numericfunctions.Inverse(dm.p3.Y));
-                mshpFile.Fields["Elevation"].Value = dm.Elevation;
-                mshpFile.WriteShape(); 
+                mshpFile.Open(mysFile, eShapeType.Polygon);
+                Field myField = new Field();
+                myField.Type = eFieldType.Double;
+                myField.Name = "Elevation"; 
+                 mshpFile.Fields.Add(myField);
+                mshpFile.WriteFieldDefs();
+                foreach (vtDEM dm in _dems)
+                {
+                    // Y passes through Inverse before it is written.
+                    mshpFile.Vertices.Add(dm.p1.X, SharpCrossSection.Helpers.Numericfunctions.Inverse(dm.p1.Y));
+                    mshpFile.Vertices.Add(dm.p2.X, SharpCrossSection.Helpers.Numericfunctions.Inverse(dm.p2.Y));
+                    mshpFile.Vertices.Add(dm.p3.X, SharpCrossSection.Helpers.Numericfunctions.Inverse(dm.p3.Y));
+                    mshpFile.Fields["Elevation"].Value = dm.Elevation;
+                    mshpFile.WriteShape(); 
 
+                }
             }
             using (System.IO.StreamWriter sw = new System.IO.StreamWriter(mysPrjFile))
             {
