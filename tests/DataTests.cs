@@ -53,6 +53,16 @@ namespace SharpCrossSection.Tests
         }
 
         [Fact]
+        public void WorkbookWithAnUpperCaseExtensionImportsToo()
+        {
+            string upper = TempFile("HOLES.XLSX");
+            System.IO.File.Copy(DataFile("holes.xlsx"), upper);
+            var box = NewSection();
+            Answer(() => Click(new SectionFileToolbar { SectionControl = box }, "btnImport"), FileName(upper));
+            Assert.Equal(4, box.DataList.Count);
+        }
+
+        [Fact]
         public void HolesWithinTheSectionWidthAreDrawnAndFramed()
         {
             var box = WithHoles();
@@ -84,6 +94,35 @@ namespace SharpCrossSection.Tests
             Point air = Pixel(box, 424490 + DH1 + 1.5f, 340);
             box.ClickAt(air.X, air.Y);
             Assert.Single(clicked);
+        }
+
+        [Fact]
+        public void HoleWithoutClipOrTextureWidthDrawsAndHearsClicksOnAVerticalTrace()
+        {
+            var survey = new System.Data.DataTable();
+            foreach (string column in new[] { "id", "X", "Y", "Z", "H" })
+                survey.Columns.Add(column);
+            survey.Rows.Add("1", "100", "200", "300", "V1");
+            survey.Rows.Add("2", "100", "200", "250", "V1");
+            survey.Rows.Add("3", "150", "200", "280", "S1");
+            var collars = new System.Data.DataTable();
+            collars.Columns.Add("H");
+            var hole = new DrillHole
+            {
+                SurveyDataSource = new Data.Data { DataSource = survey, Easting = "X", Northing = "Y", Elevation = "Z", HoleID = "H" },
+                HoleDataSource = new Data.Data { DataSource = collars },
+                Location = new SharpCrossSection.Models.MouseInfo(),
+                ShowAnyTexture = true,
+            };
+            // Without a clip every hole is kept; a hole of one point is drawn without a trace.
+            Assert.Equal(3, hole.GetCoordinates().Count);
+            using (var page = new Bitmap(50, 50))
+            using (Graphics g = Graphics.FromImage(page))
+                hole.Draw(g, 0);
+            var clicked = new List<string>();
+            hole.HoleClick += (sender, e) => clicked.Add(e.HoleID);
+            hole.MouseInfo = new SharpCrossSection.Models.MouseInfo { _coordinate = new PointF(100, 200), _z = 270 };
+            Assert.Equal(new[] { "V1" }, clicked);
         }
 
         /// <summary>Paints the map as Windows would, at the control's own size.</summary>
@@ -119,6 +158,9 @@ namespace SharpCrossSection.Tests
                     Assert.True(Dark(page, new Rectangle((int)collar.X, (int)collar.Y, 6, 6)) > 3);
                 }
             }
+            // A section without a hole still paints its map.
+            box.props.Hole = null;
+            PaintMap(map).Dispose();
         }
 
         [Fact]
@@ -199,6 +241,10 @@ namespace SharpCrossSection.Tests
                     Assert.Contains(pixels, p => p.c.ToArgb() == color.ToArgb() && p.x < 400 && p.y >= 40);
                 }
             }
+
+            // A click on the SingleColor column's header opens no colour dialog.
+            using (var dialog = new SharpCrossSection.Options.SectionParams())
+                Answer(() => Call(dialog, "viewerInterval_CellContentClick", dialog.viewerInterval, new DataGridViewCellEventArgs(dialog.viewerInterval.Columns["SingleColor"].Index, -1)));
         }
 
         [Fact]
@@ -211,7 +257,10 @@ namespace SharpCrossSection.Tests
                 column.ValueType = typeof(string);
             grid.Rows.Add("1", "DH1");
             grid.Rows.Add("2", "DH2");
-            Assert.Equal(2, new Data.Data().Provider(grid).Rows.Count);
+            var copy = new Data.Data();
+            Assert.Equal(2, copy.Provider(grid).Rows.Count);
+            // A second call copies the grid afresh.
+            Assert.Equal(2, copy.Provider(grid).Rows.Count);
 
             SharpCrossSection.Options.CompositionRoot.Wire();
             var data = new Data.Data();

@@ -82,6 +82,37 @@ namespace SharpCrossSection.Tests
                 Point ground = Pixel(box, 424490 + 100, 211);
                 Assert.True(Dark(page, new Rectangle(ground.X - 3, ground.Y - 57, 6, 114)) > 10);
             }
+
+            // Square cells, closed rings of five vertices, give every sample inside them its
+            // elevation; a single sample left in a cell draws no line.
+            var start = box.props.StartArea;
+            string squares = Cells("squares.shp", Enumerable.Range(0, 16).Select(i => new RectangleF(424400 + i % 4 * 150, 4243900 + i / 4 * 150, 150, 150)));
+            Apply(box, p => p.txt_ContourSavePath.Text = squares);
+            Assert.True(box.props.Contour.points.Count > 20);
+            Assert.All(box.props.Contour.points, point => Assert.Equal(-230, point.Z));
+            Apply(box, p => p.txt_ContourSavePath.Text = Cells("one.shp", new[] { new RectangleF(start.X2 - 1, start.Y2 - 1, 2, 2) }));
+            Assert.Single(box.props.Contour.points);
+            box.Paint();
+        }
+
+        /// <summary>A polygon shapefile of the given cells, each 230 m high.</summary>
+        static string Cells(string name, System.Collections.Generic.IEnumerable<RectangleF> cells)
+        {
+            string path = TempFile(name);
+            using (var file = new ArcShapeFile.ShapeFile())
+            {
+                file.Open(path, ArcShapeFile.eShapeType.Polygon);
+                file.Fields.Add("Elevation", ArcShapeFile.eFieldType.Double);
+                file.WriteFieldDefs();
+                foreach (RectangleF cell in cells)
+                {
+                    foreach (PointF corner in new[] { cell.Location, new PointF(cell.Left, cell.Bottom), new PointF(cell.Right, cell.Bottom), new PointF(cell.Right, cell.Top) })
+                        file.Vertices.Add(corner.X, corner.Y);
+                    file.Fields["Elevation"].Value = 230.0;
+                    file.WriteShape();
+                }
+            }
+            return path;
         }
 
         [Fact]

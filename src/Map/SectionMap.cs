@@ -135,7 +135,8 @@ namespace SharpCrossSection.Map
             e.Clear(Color.White);
             // Drawn before Graphics.Transform is set, so it lands at pixel (1,1) even when no
             // section box is attached.
-            e.DrawString("sections.example.........", new Font("Tahoma", 10), Brushes.Blue, 1.0f, 1.0f);
+            using (Font font = new Font("Tahoma", 10))
+                e.DrawString("sections.example.........", font, Brushes.Blue, 1.0f, 1.0f);
             e.SmoothingMode = SmoothingMode.AntiAlias;
 
                         
@@ -209,11 +210,11 @@ namespace SharpCrossSection.Map
 
         
         /// <summary>
-        /// Without Clip bounds no grid is drawn.
+        /// Without a hole or its Clip bounds no grid is drawn.
         /// </summary>
         private void GridList(Graphics e, float w, float h)
         {
-            PointF[] bounds = _sectionBox.props.Hole.Clip;
+            PointF[] bounds = _sectionBox.props.Hole?.Clip;
 
             if (bounds == null) return;
 
@@ -230,7 +231,8 @@ namespace SharpCrossSection.Map
                 e.DrawLine(penGridLines, i, bounds.Min(m => m.Y).Inverse(), i, bounds.Max(m => m.Y).Inverse());
 
                 // Labels run vertically along the minimum-Y edge.
-                e.DrawString(i.ToString(), _sectionBox.props.GridLabel, Brushes.Black, i, bounds.Min(m => m.Y).Inverse(), new StringFormat(StringFormatFlags.DirectionRightToLeft | StringFormatFlags.DirectionVertical));
+                using (StringFormat format = new StringFormat(StringFormatFlags.DirectionRightToLeft | StringFormatFlags.DirectionVertical))
+                    e.DrawString(i.ToString(), _sectionBox.props.GridLabel, Brushes.Black, i, bounds.Min(m => m.Y).Inverse(), format);
             }
 
             //== horizontal lines==
@@ -303,6 +305,8 @@ namespace SharpCrossSection.Map
         {
             base.Dispose(disposing);
             transform.Dispose();
+            penGridLines.Dispose();
+            plateCaree.Dispose();
         }
        
     }

@@ -27,7 +27,7 @@ namespace SharpCrossSection.Objects
         private string _filePath;
         /// <summary>
         /// Start values lie far outside the expected range so the first drawn sample replaces both.
-        /// Across Draw calls they only widen, never reset.
+        /// Each Draw resets them, so they hold the extent of the last drawn line.
         /// </summary>
         float MinZ = 10000000;
         float MaxZ = -10000000;
@@ -86,7 +86,10 @@ namespace SharpCrossSection.Objects
         public void Draw(Graphics g, float angle)
         {
             if (!ReadyToDrawing()) return;
-            if (points.Count < 1) return;
+            // DrawCurve needs at least two points, so a single remaining sample draws nothing.
+            if (points.Count < 2) return;
+            MinZ = 10000000;
+            MaxZ = -10000000;
             if (curve == null || curve.Length != points.Count) curve = new PointF[points.Count];
 
 
@@ -132,9 +135,9 @@ namespace SharpCrossSection.Objects
                     
                     foreach (Part part in _3DFile.Parts)
                     {
-                        // Each part is read as a four-vertex grid cell, so a part must have at
-                        // most four vertices. Fewer leaves trailing (0,0) corners.
-                        PointF[] _ShapeParts = new PointF[4];
+                        // Each part is read as one grid cell ring, with as many corners as the
+                        // part has vertices, a closing vertex included.
+                        PointF[] _ShapeParts = new PointF[part.Ends - part.Begins + 1];
                         for (int ii = 0, p = part.Begins; p <= part.Ends; p++)
                         {
                             

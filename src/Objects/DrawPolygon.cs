@@ -37,16 +37,21 @@ namespace SharpCrossSection.Objects
                      case BaseCode.IntervalType.NoLithiology:
                         break;
                      case BaseCode.IntervalType.LithologyWithText:
-                        g.FillPolygon(new TextureBrush(LithologyCode.MemoryImage(50, 50)), TransformPoints);
+                        using (Image image = LithologyCode.MemoryImage(50, 50))
+                        using (TextureBrush brush = new TextureBrush(image))
+                           g.FillPolygon(brush, TransformPoints);
                         break;
                      case BaseCode.IntervalType.Graphic:
-                        g.FillPolygon(LithologyCode.HatchBrush(), TransformPoints);
+                        using (Brush brush = LithologyCode.HatchBrush())
+                           g.FillPolygon(brush, TransformPoints);
                         break;
                      case BaseCode.IntervalType.GraphicBackground:
-                        g.FillPolygon(LithologyCode.SolidBrush(), TransformPoints);
+                        using (Brush brush = LithologyCode.SolidBrush())
+                           g.FillPolygon(brush, TransformPoints);
                         break;
                      case BaseCode.IntervalType.PatternBrush:
-                        g.FillPolygon(LithologyCode.PatternBrush(), TransformPoints);
+                        using (Brush brush = LithologyCode.PatternBrush())
+                           g.FillPolygon(brush, TransformPoints);
                         break;
                   }
 

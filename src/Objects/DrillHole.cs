@@ -52,8 +52,8 @@ namespace SharpCrossSection.Objects
             else
             {
                 using (var graphics = Graphics.FromImage(source = new Bitmap(8, 8)))
+                using (var font = new Font("Arial", 2, FontStyle.Bold, GraphicsUnit.Point))
                 {
-                    var font = new Font("Arial", 2, FontStyle.Bold, GraphicsUnit.Point);
                     graphics.Clear(Color.Transparent);
                     graphics.DrawString("M", font, Brushes.Black, 2, 2);
                 }
@@ -122,9 +122,9 @@ namespace SharpCrossSection.Objects
             set
             {
                 _textureWidth = value;
-                // Draw only creates texturedPen here, so drawing with ShowAnyTexture on needs
-                // TextureWidth to have been set at least once. Set the width after the brush
-                // exists.
+                // The constructor makes the first texturedPen; each new width replaces it and
+                // releases the old one.
+                texturedPen?.Dispose();
                 texturedPen = new Pen(tBrush, value);
             }
         }
@@ -163,6 +163,7 @@ namespace SharpCrossSection.Objects
             tBrush.WrapMode = System.Drawing.Drawing2D.WrapMode.Tile;
             // Shrinks each tile to 30%, so an 8-pixel tile repeats about every 2.4 units.
             tBrush.ScaleTransform(.3F, .3F);
+            texturedPen = new Pen(tBrush, _textureWidth);
         }
 
         private List<_3D> _coordinates = new List<_3D>();
@@ -225,8 +226,8 @@ namespace SharpCrossSection.Objects
               
                 // The point with the lowest Z decides whether a hole lies inside the clip.
                 var firstOrDefault = temp.Where(m => m.HoleName == hole.Key).OrderBy(m=>m.Z).FirstOrDefault();
-                // Clip must not be null. A polygon of three points or fewer turns clipping off.
-                if (Clip.Length > 3)
+                // No clip, or a polygon of three points or fewer, turns clipping off.
+                if (Clip != null && Clip.Length > 3)
                 {
                     if (!GeometryFactory.IsPointInPolygon4(Clip, new PointF(firstOrDefault.X, firstOrDefault.Y)))
                     {
@@ -288,7 +289,7 @@ namespace SharpCrossSection.Objects
                         // point, not its lowest one.
                         var firstPoint = _coordinates.Where(m => m.HoleName == holename.Key).FirstOrDefault();
                         var actual = new _3D { X = firstPoint.X, Z = firstPoint.Z };
-                        if (Clip.Length > 3)
+                        if (Clip != null && Clip.Length > 3)
                         {
                             if (!GeometryFactory.IsPointInPolygon4(Clip, new PointF(firstPoint.X, firstPoint.Y))) continue;
                         }
@@ -297,12 +298,12 @@ namespace SharpCrossSection.Objects
                         {
                             var rec = new Rectangle((int) Math.Min(actual.X, item.X),
                                 (int) Math.Min(Numericfunctions.Inverse((float) actual.Z),
-                                    Numericfunctions.Inverse((float) item.Z)), (int) Math.Abs(actual.X - item.X),
+                                    Numericfunctions.Inverse((float) item.Z)), (int) Math.Abs(actual.X - item.X) + 1,
                                 (int) Math.Abs(Numericfunctions.Inverse((float) actual.Z) -
-                                               Numericfunctions.Inverse((float) item.Z)));
-                            // Tests a 2x2 box at the click against each segment's bounding box. A
-                            // vertical segment has a zero-width box, which matches only clicks
-                            // just left of it: a trace at X=100 matches X=99.
+                                               Numericfunctions.Inverse((float) item.Z)) + 1);
+                            // Tests a 2x2 box at the click against each segment's bounding box,
+                            // one unit wider and higher than the segment, so a vertical trace at
+                            // X=100 matches clicks at X=99 and X=100.
                             if (rec.IntersectsWith(Rectangle.FromLTRB((int) _mouseInfo._coordinate.X, (int) _mouseInfo._z,
                                 (int) _mouseInfo._coordinate.X + 2, (int) _mouseInfo._z + 2)))
                             {
@@ -323,6 +324,8 @@ namespace SharpCrossSection.Objects
         {
             if(!Visible) return;
             if (Location == null) return;
+            MinZ = 1e7F;
+            MaxZ = -1e7F;
 
             using (var matrix = new System.Drawing.Drawing2D.Matrix())
             {
@@ -333,8 +336,6 @@ namespace SharpCrossSection.Objects
                 PointF[] p = new PointF[1];
                 foreach (var item in _coordinates.GroupBy(m=>m.HoleName))
                 {
-                    // DrawLines needs at least two points, so a hole with a single point makes it
-                    // throw.
                     points = new PointF[_coordinates.Where(m=>m.HoleName == item.Key).Count()];
 
                     int i = 0;
@@ -346,8 +347,8 @@ namespace SharpCrossSection.Objects
                         points[i].X = p[0].X;
                         points[i].Y = (float) zu.Z;
 
-                        // MinZ and MaxZ are never reset, so ExtendZ only ever widens over repeated
-                        // draws.
+                        // MinZ and MaxZ are reset at the start of each Draw, so ExtendZ holds
+                        // the holes of the last draw.
                         if (((float) Numericfunctions.Inverse((float) zu.Z)) > MaxZ)
                             MaxZ = (float) Numericfunctions.Inverse((float) zu.Z);
                         if (((float) Numericfunctions.Inverse((float) zu.Z)) < MinZ)
@@ -360,6 +361,10 @@ namespace SharpCrossSection.Objects
                     {
                         if(_labelVisible)
                             g.DrawString(item.Key, Font, sd, points[0]);
+                        // DrawLines needs at least two points, so a hole with a single point shows
+                        // only its label.
+                        if (points.Length < 2)
+                            continue;
                         if(_showAnyTexture)
                             g.DrawLines(texturedPen, points);
                         else

@@ -263,6 +263,7 @@ namespace SharpCrossSection.Objects
 
                 break;
             }
+            transform.Dispose();
         }
 
         public void ReportFrame(Graphics e,PointF paperSize, int dpi){
@@ -285,6 +286,7 @@ namespace SharpCrossSection.Objects
             // The trace is drawn as a flat line at a fixed elevation of 250, from the start to the
             // rotated end.
             e.DrawLine(Pens.Green, _sectionProperties.StartArea.X1, Numericfunctions.Inverse(250), dest[0].X, Numericfunctions.Inverse(250));
+            transform.Dispose();
 
         }
 

@@ -108,6 +108,7 @@ namespace SharpCrossSection.Objects
 
                 }
             }
+            transform.Dispose();
 
             
         }
