@@ -170,9 +170,9 @@ namespace SharpCrossSection
         public SharpCrossSection.Objects.GridSystem gs = new SharpCrossSection.Objects.GridSystem();
 
         /// <summary>
-        /// This disposes the parameter form, replaces it with a new one and rebuilds the section from
-        /// _sectionLine without showing the dialog. Contour points are derived again for the new
-        /// line.
+        /// This disposes the parameter form, replaces it with a new one and rebuilds the section
+        /// from _sectionLine without showing the dialog. Contour points are derived again for the
+        /// new line.
         /// </summary>
         void NewSection()
         {
