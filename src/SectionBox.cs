@@ -223,7 +223,7 @@ namespace SharpCrossSection
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            PointF[] pt = new PointF[] { (PointF)e.Location };
+            PointF[] pt = new PointF[] { e.Location };
             // The inverse is taken on a clone so the transform used for drawing is left unchanged.
             // The inverse maps the mouse pixel back to section coordinates, with X along the
             // section and Y as the transformed elevation.
@@ -686,8 +686,7 @@ namespace SharpCrossSection
             props.IntervalFiles.Clear();
             foreach (DataGridViewRow itemRow in prms.viewerInterval.Rows)
             {
-                var resultString = Convert.ToInt32(Enum.Parse(typeof(SharpStyleEditor.Models.BaseCode.IntervalType), itemRow.Cells[2].Value.ToString()));
-                switch ((SharpStyleEditor.Models.BaseCode.IntervalType)resultString)
+                switch ((SharpStyleEditor.Models.BaseCode.IntervalType)Enum.Parse(typeof(SharpStyleEditor.Models.BaseCode.IntervalType), itemRow.Cells[2].Value.ToString()))
                 {
                     case SharpStyleEditor.Models.BaseCode.IntervalType.Column:
                         props.IntervalFiles.Add(new IntervalAssay

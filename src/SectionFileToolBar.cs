@@ -354,7 +354,7 @@ namespace SharpCrossSection
          this.btnPrint.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
          this.btnPrint.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.pageSetup});
-         this.btnPrint.Image = ((System.Drawing.Image)(ResourceIcon.printer_print));
+         this.btnPrint.Image = ResourceIcon.printer_print;
          this.btnPrint.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnPrint.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnPrint.Name = "btnPrint";
@@ -373,7 +373,7 @@ namespace SharpCrossSection
          // 
          this.btnSectionParams.AutoSize = false;
          this.btnSectionParams.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-         this.btnSectionParams.Image = ((System.Drawing.Image)(ResourceIcon._params));
+         this.btnSectionParams.Image = ResourceIcon._params;
          this.btnSectionParams.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnSectionParams.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnSectionParams.Name = "btnSectionParams";
@@ -386,7 +386,7 @@ namespace SharpCrossSection
          // 
          this.btnSave.AutoSize = false;
          this.btnSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-         this.btnSave.Image = ((System.Drawing.Image)(ResourceIcon.save));
+         this.btnSave.Image = ResourceIcon.save;
          this.btnSave.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnSave.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnSave.Name = "btnSave";
@@ -399,7 +399,7 @@ namespace SharpCrossSection
          // 
          this.btnOpen.AutoSize = false;
          this.btnOpen.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-         this.btnOpen.Image = ((System.Drawing.Image)(ResourceIcon.Folder));
+         this.btnOpen.Image = ResourceIcon.Folder;
          this.btnOpen.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnOpen.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnOpen.Name = "btnOpen";
@@ -412,7 +412,7 @@ namespace SharpCrossSection
          // 
          this.btnScreenshot.AutoSize = false;
          this.btnScreenshot.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-         this.btnScreenshot.Image = ((System.Drawing.Image)(ResourceIcon.Image));
+         this.btnScreenshot.Image = ResourceIcon.Image;
          this.btnScreenshot.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnScreenshot.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnScreenshot.Name = "btnScreenshot";
@@ -425,7 +425,7 @@ namespace SharpCrossSection
          // 
          this.btnImport.AutoSize = false;
          this.btnImport.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-         this.btnImport.Image = ((System.Drawing.Image)(ResourceIcon.Import));
+         this.btnImport.Image = ResourceIcon.Import;
          this.btnImport.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnImport.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnImport.Name = "btnImport";
@@ -438,7 +438,7 @@ namespace SharpCrossSection
          // 
          this.btnContour.AutoSize = false;
          this.btnContour.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-         this.btnContour.Image = ((System.Drawing.Image)(ResourceIcon.contour_32));
+         this.btnContour.Image = ResourceIcon.contour_32;
          this.btnContour.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
          this.btnContour.ImageTransparentColor = System.Drawing.Color.Magenta;
          this.btnContour.Name = "btnContour";

@@ -63,7 +63,7 @@ namespace SharpCrossSection
             // 
             this.btnViewExtend.AutoSize = false;
             this.btnViewExtend.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnViewExtend.Image = ((System.Drawing.Image)(ResourceIcon.earth));
+            this.btnViewExtend.Image = ResourceIcon.earth;
             this.btnViewExtend.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btnViewExtend.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btnViewExtend.Name = "btnViewExtend";
@@ -75,7 +75,7 @@ namespace SharpCrossSection
             // 
             this.btnViewExtendToContour.AutoSize = false;
             this.btnViewExtendToContour.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnViewExtendToContour.Image = ((System.Drawing.Image)(ResourceIcon.zoom_extent));
+            this.btnViewExtendToContour.Image = ResourceIcon.zoom_extent;
             this.btnViewExtendToContour.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btnViewExtendToContour.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btnViewExtendToContour.Name = "btnViewExtendToContour";

@@ -118,7 +118,7 @@ namespace SharpCrossSection.Helpers
                     return (float)(StartArea.Y1 + Math.Tan(Azimuth * Numericfunctions.DEGREEStoRADIANS) * (X - StartArea.X1));
                 case 3:
                 case 4:
-                    return (float)(StartArea.Y1);
+                    return StartArea.Y1;
             }
             return 0;
         }

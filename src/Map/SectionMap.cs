@@ -176,8 +176,8 @@ namespace SharpCrossSection.Map
             // Appended translate then scale, so the offsets are in world units and get multiplied
             // by scale.
             transform.Translate(
-               -(float)adjustedViewport.X,
-               (float)(adjustedViewport.Y + adjustedViewport.Height),
+               -adjustedViewport.X,
+               adjustedViewport.Y + adjustedViewport.Height,
                MatrixOrder.Append
             );
 

@@ -88,7 +88,7 @@ namespace SharpCrossSection.Map
             // 
             this.btnRefresh.AutoSize = false;
             this.btnRefresh.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.btnRefresh.Image = (global::System.Drawing.Image)global::SharpCrossSection.ResourceIcon.redraw;
+            this.btnRefresh.Image = global::SharpCrossSection.ResourceIcon.redraw;
             this.btnRefresh.ImageScaling = ToolStripItemImageScaling.None;
             this.btnRefresh.ImageTransparentColor = global::System.Drawing.Color.Magenta;
             this.btnRefresh.Name = "btnRefresh";

@@ -53,7 +53,7 @@ namespace SharpCrossSection.Objects
             MouseInfo last = Points.Last();
             // Points are compared by reference, so po is the last point that is a different object
             // from last.
-            MouseInfo po = Points.Where(m => (object)m != (object)last).Last();
+            MouseInfo po = Points.Where(m => m != last).Last();
             return Rectangle.FromLTRB((int)Math.Min(last._pixel.X, po._pixel.X) - d, (int)Math.Min(last._pixel.Y, po._pixel.Y) - d,
                 (int)Math.Max(last._pixel.X, po._pixel.X) + d, (int)Math.Max(last._pixel.Y, po._pixel.Y) + d);
         }

@@ -297,10 +297,10 @@ namespace SharpCrossSection.Objects
                         foreach (var item in _coordinates.Where(m => m.HoleName == holename.Key && m != firstPoint))
                         {
                             var rec = new Rectangle((int) Math.Min(actual.X, item.X),
-                                (int) Math.Min(Numericfunctions.Inverse((float) actual.Z),
-                                    Numericfunctions.Inverse((float) item.Z)), (int) Math.Abs(actual.X - item.X) + 1,
-                                (int) Math.Abs(Numericfunctions.Inverse((float) actual.Z) -
-                                               Numericfunctions.Inverse((float) item.Z)) + 1);
+                                (int) Math.Min(Numericfunctions.Inverse(actual.Z),
+                                    Numericfunctions.Inverse(item.Z)), (int) Math.Abs(actual.X - item.X) + 1,
+                                (int) Math.Abs(Numericfunctions.Inverse(actual.Z) -
+                                               Numericfunctions.Inverse(item.Z)) + 1);
                             // Tests a 2x2 box at the click against each segment's bounding box,
                             // one unit wider and higher than the segment, so a vertical trace at
                             // X=100 matches clicks at X=99 and X=100.
@@ -341,18 +341,18 @@ namespace SharpCrossSection.Objects
                     int i = 0;
                     foreach (var zu in _coordinates.Where(m=>m.HoleName == item.Key))
                     {
-                        p[0].X = (float) zu.X;
-                        p[0].Y = (float) zu.Y;
+                        p[0].X = zu.X;
+                        p[0].Y = zu.Y;
                         matrix.TransformPoints(p);
                         points[i].X = p[0].X;
-                        points[i].Y = (float) zu.Z;
+                        points[i].Y = zu.Z;
 
                         // MinZ and MaxZ are reset at the start of each Draw, so ExtendZ holds
                         // the holes of the last draw.
-                        if (((float) Numericfunctions.Inverse((float) zu.Z)) > MaxZ)
-                            MaxZ = (float) Numericfunctions.Inverse((float) zu.Z);
-                        if (((float) Numericfunctions.Inverse((float) zu.Z)) < MinZ)
-                            MinZ = (float) Numericfunctions.Inverse((float) zu.Z);
+                        if (Numericfunctions.Inverse(zu.Z) > MaxZ)
+                            MaxZ = Numericfunctions.Inverse(zu.Z);
+                        if (Numericfunctions.Inverse(zu.Z) < MinZ)
+                            MinZ = Numericfunctions.Inverse(zu.Z);
 
                         i++;
                     }
@@ -394,8 +394,8 @@ namespace SharpCrossSection.Objects
                 foreach (var item in _coordinates.GroupBy(m => m.HoleName))
                 {
                     var zu = _coordinates.Where(m => m.HoleName == item.Key).FirstOrDefault();
-                        p[0].X = (float)zu.X;
-                        p[0].Y = (float)zu.Y;
+                        p[0].X = zu.X;
+                        p[0].Y = zu.Y;
 
                         using(SolidBrush sd = new SolidBrush(_color))
                         {

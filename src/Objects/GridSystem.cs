@@ -306,7 +306,7 @@ namespace SharpCrossSection.Objects
 
                 case 3:
                 case 4:
-                    return (float)_sectionProperties.StartArea.Y1;
+                    return _sectionProperties.StartArea.Y1;
 
                 default:
                     return 0f;
@@ -316,7 +316,7 @@ namespace SharpCrossSection.Objects
 
         public float GetRotatedY(float X)
         {
-            return (float)_sectionProperties.StartArea.Y1;
+            return _sectionProperties.StartArea.Y1;
         }
 
         public float GetLenght(){
@@ -331,7 +331,7 @@ namespace SharpCrossSection.Objects
             // to -90..90, so opposite directions give the same value.
             float res = (float)Math.Round(Math.Atan((point.Y - _sectionProperties.StartArea.Y1) / (point.X - _sectionProperties.StartArea.X1)) * Numericfunctions.RADIANStoDEGREES, 1);
 
-            return (float)res;
+            return res;
 
         }
 
