@@ -662,7 +662,7 @@ namespace SharpCrossSection
             if (prms.cmbDrillHoleSurveyTable.SelectedIndex > -1)
             {
                 props.Hole.Clip = gs.GetBufferStartArea(props.Width);
-                var _dt = props.Hole.GetCoordinates();
+                props.Hole.GetCoordinates();
             }
 
             #endregion

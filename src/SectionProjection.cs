@@ -23,8 +23,7 @@ namespace SharpCrossSection
             PointF projectedCoordinate = new PointF();
             // X and Y keep their fractions, so Deproject restores the longitude. For example, 1°
             // gives 111319.49.
-            double x = geographicCoordinate.X * Numericfunctions.DEGREEStoRADIANS * Math.Cos(0d) * WGS84SEMIMAJOR;
-            projectedCoordinate.X = (float)x;
+            projectedCoordinate.X = (float)(geographicCoordinate.X * Numericfunctions.DEGREEStoRADIANS * Math.Cos(0d) * WGS84SEMIMAJOR);
             projectedCoordinate.Y = (float)(geographicCoordinate.Y * Numericfunctions.DEGREEStoRADIANS * WGS84SEMIMAJOR);
             return projectedCoordinate;
         }
@@ -32,9 +31,8 @@ namespace SharpCrossSection
         public PointF Deproject(PointF projectedCoordinate)
         {
             PointF geographicCoordinate = new PointF();
-            float x = (float)(projectedCoordinate.X * ONEOVERWGS84SEMIMAJOR / Math.Cos(0d)
+            geographicCoordinate.X = (float)(projectedCoordinate.X * ONEOVERWGS84SEMIMAJOR / Math.Cos(0d)
               * Numericfunctions.RADIANStoDEGREES);
-            geographicCoordinate.X = x;
             geographicCoordinate.Y = (float)(projectedCoordinate.Y * ONEOVERWGS84SEMIMAJOR
               * Numericfunctions.RADIANStoDEGREES);
             return geographicCoordinate;

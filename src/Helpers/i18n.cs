@@ -36,9 +36,8 @@ namespace SharpCrossSection.Helpers
         {
             configFile = Application.StartupPath+ "\\Helpers\\i18n_crosssection.json";
             // When the file is absent, nothing is loaded and the parsed object stays null.
-            if (File.Exists(Application.StartupPath+ "\\Helpers\\i18n_crosssection.json"))
+            if (File.Exists(configFile))
             {
-                configFile = Application.StartupPath + "\\Helpers\\i18n_crosssection.json";
                 string json = String.Empty;
                 // The file is read as ISO-8859-1, so it must be saved in that encoding; characters
                 // outside Latin-1 will not come through.

@@ -12,7 +12,7 @@ namespace SharpCrossSection.Managers
         /// <summary>
         /// The settings file lives in a Helper folder beside the executable.
         /// </summary>
-        string configFile = string.Concat(Application.StartupPath.ToString(), "\\Helper\\section.json");
+        string configFile = string.Concat(Application.StartupPath, "\\Helper\\section.json");
         private dynamic convertToJson;
         private JObject jObject;
         public ConfigManager()

@@ -34,8 +34,6 @@ namespace SharpCrossSection.Managers
 
         public DataTable Table(string fileName, string tableName)
         {
-            List<string> sheets = new List<string>();
-
             DataTable tableCollection;
 
             using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

@@ -104,7 +104,6 @@ namespace SharpCrossSection.Objects
                     ptCurve[0].X = points[i].X;
                     ptCurve[0].Y = points[i].Y;
                     m.TransformPoints(ptCurve);
-                    ptCurve[0].X = ptCurve[0].X;
                     ptCurve[0].Y = points[i].Z;
                     curve[i] = ptCurve[0];
                     if (Numericfunctions.Inverse(points[i].Z) > MaxZ) MaxZ = Numericfunctions.Inverse(points[i].Z);

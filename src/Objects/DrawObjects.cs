@@ -148,7 +148,6 @@ namespace SharpCrossSection.Objects
                                 }
                                 // Style 1 is FontStyle.Bold.
                                 gp.AddString(Text, sf.FontFamily, 1, sf.Size, _mmpineds,StringFormat.GenericDefault);
-                                _mmpineds = PointF.Empty;
                             }
                         }
                     }

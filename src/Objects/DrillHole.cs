@@ -247,7 +247,7 @@ namespace SharpCrossSection.Objects
             float minX=1e8F, minY=1e8F, maxX=-1e8F, maxY=-1e8F;
             foreach (var item in holes)
             {
-                var p = _coordinates.Where(m => m.HoleName == item.HoleName).OrderBy(m=>m.Z).Select(m=>m).FirstOrDefault();
+                var p = _coordinates.Where(m => m.HoleName == item.HoleName).OrderBy(m=>m.Z).FirstOrDefault();
                 if (p.X > maxX)
                     maxX = p.X;
 
