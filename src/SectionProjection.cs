@@ -13,7 +13,7 @@ namespace SharpCrossSection
     {
         // World Geodetic System (WGS) 84
         private const double WGS84SEMIMAJOR = 6378137.0;                // meters (m)
-        private const double ONEOVERWGS84SEMIMAJOR = 1.0 / 6378137.0;    // reciprocal meters (m-1)
+        private const double ONEOVERWGS84SEMIMAJOR = 1.0 / WGS84SEMIMAJOR;    // reciprocal meters (m-1)
         private Matrix transform = new Matrix(); //: IDisposable
 
         public SectionProjection() { }

@@ -146,8 +146,7 @@ namespace SharpCrossSection.Objects
                                         _mmpineds = new PointF(ppt.X, ppt.Y);
                                         break;
                                 }
-                                // Style 1 is FontStyle.Bold.
-                                gp.AddString(Text, sf.FontFamily, 1, sf.Size, _mmpineds,StringFormat.GenericDefault);
+                                gp.AddString(Text, sf.FontFamily, (int)FontStyle.Bold, sf.Size, _mmpineds,StringFormat.GenericDefault);
                             }
                         }
                     }
