@@ -121,32 +121,32 @@ namespace SharpCrossSection.Objects
                                 // alignments place it _r / Scale below.
                                 double px = Align.ToString().IndexOf("Left") < 0 ? point.X : point.X - sz.Width / Scale;
                                 PointF ppt = Align.ToString().IndexOf("Top") < 0 ? PixelToMeter(new PointF((float) px, (float)(point.Y + _r/Scale))) : PixelToMeter(new PointF((float) px, (float)(point.Y - sz.Height/Scale)));
-                                PointF _mmpineds = PointF.Empty;
+                                PointF textLocation = PointF.Empty;
                                 switch (Align)
                                 {
                                     case AlignLayer.AlignType.LeftTop:
-                                        _mmpineds = new PointF(ppt.X, ppt.Y);
+                                        textLocation = new PointF(ppt.X, ppt.Y);
                                         break;
                                     case AlignLayer.AlignType.LeftMiddle:
                                         // Middle alignments ignore the vertical offset above and
                                         // use the point's own Y plus half the radius times
                                         // InvertScale.
-                                        _mmpineds = new PointF(ppt.X, i.Y + (float)(_r / 2 * InvertScale));
+                                        textLocation = new PointF(ppt.X, i.Y + (float)(_r / 2 * InvertScale));
                                         break;
                                     case AlignLayer.AlignType.LeftBottom:
-                                        _mmpineds = new PointF(ppt.X, ppt.Y);
+                                        textLocation = new PointF(ppt.X, ppt.Y);
                                         break;
                                     case AlignLayer.AlignType.RightTop:
-                                        _mmpineds = new PointF(ppt.X , ppt.Y);
+                                        textLocation = new PointF(ppt.X , ppt.Y);
                                         break;
                                     case AlignLayer.AlignType.RightMiddle:
-                                        _mmpineds = new PointF(ppt.X, i.Y + (float)(_r / 2 * InvertScale));
+                                        textLocation = new PointF(ppt.X, i.Y + (float)(_r / 2 * InvertScale));
                                         break;
                                     case AlignLayer.AlignType.RightBottom:
-                                        _mmpineds = new PointF(ppt.X, ppt.Y);
+                                        textLocation = new PointF(ppt.X, ppt.Y);
                                         break;
                                 }
-                                gp.AddString(Text, sf.FontFamily, (int)FontStyle.Bold, sf.Size, _mmpineds,StringFormat.GenericDefault);
+                                gp.AddString(Text, sf.FontFamily, (int)FontStyle.Bold, sf.Size, textLocation,StringFormat.GenericDefault);
                             }
                         }
                     }

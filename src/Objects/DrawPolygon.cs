@@ -139,12 +139,12 @@ namespace SharpCrossSection.Objects
          foreach (PointF P in TransformPoints)
          {
             //Search for Edit 
-            bool Select = GeometryFactory.IsPointInPolygon4(pts, P);
-            if (Select)
+            bool findObject = GeometryFactory.IsPointInPolygon4(pts, P);
+            if (findObject)
             {
-               this.Select = Select;
+               Select = findObject;
                EditablePoint = n;
-               return Select;
+               return findObject;
             }
             n++;
          }

@@ -339,20 +339,20 @@ namespace SharpCrossSection.Objects
                     points = new PointF[_coordinates.Where(m=>m.HoleName == item.Key).Count()];
 
                     int i = 0;
-                    foreach (var zu in _coordinates.Where(m=>m.HoleName == item.Key))
+                    foreach (var surveyPoint in _coordinates.Where(m=>m.HoleName == item.Key))
                     {
-                        p[0].X = zu.X;
-                        p[0].Y = zu.Y;
+                        p[0].X = surveyPoint.X;
+                        p[0].Y = surveyPoint.Y;
                         matrix.TransformPoints(p);
                         points[i].X = p[0].X;
-                        points[i].Y = zu.Z;
+                        points[i].Y = surveyPoint.Z;
 
                         // MinZ and MaxZ are reset at the start of each Draw, so ExtendZ holds
                         // the holes of the last draw.
-                        if (Numericfunctions.Inverse(zu.Z) > MaxZ)
-                            MaxZ = Numericfunctions.Inverse(zu.Z);
-                        if (Numericfunctions.Inverse(zu.Z) < MinZ)
-                            MinZ = Numericfunctions.Inverse(zu.Z);
+                        if (Numericfunctions.Inverse(surveyPoint.Z) > MaxZ)
+                            MaxZ = Numericfunctions.Inverse(surveyPoint.Z);
+                        if (Numericfunctions.Inverse(surveyPoint.Z) < MinZ)
+                            MinZ = Numericfunctions.Inverse(surveyPoint.Z);
 
                         i++;
                     }
@@ -393,9 +393,9 @@ namespace SharpCrossSection.Objects
                 matrix.RotateAt(-1 * angle, new PointF(Location._coordinate.X, Location._coordinate.Y), System.Drawing.Drawing2D.MatrixOrder.Append);
                 foreach (var item in _coordinates.GroupBy(m => m.HoleName))
                 {
-                    var zu = _coordinates.Where(m => m.HoleName == item.Key).FirstOrDefault();
-                        p[0].X = zu.X;
-                        p[0].Y = zu.Y;
+                    var collar = _coordinates.Where(m => m.HoleName == item.Key).FirstOrDefault();
+                        p[0].X = collar.X;
+                        p[0].Y = collar.Y;
 
                         using(SolidBrush sd = new SolidBrush(_color))
                         {

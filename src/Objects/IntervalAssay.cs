@@ -41,7 +41,7 @@ namespace SharpCrossSection.Objects
                 PointF[] holePoints = new PointF[2];
 
                 // obtém os registros de cada furo
-                var porfilthol = Coordinates.Where(m => m.HoleName == item.Key).ToList();
+                var holeRecords = Coordinates.Where(m => m.HoleName == item.Key).ToList();
 
 
                 // configura o clip, caso o poligono do clip esteja preenchido
@@ -50,7 +50,7 @@ namespace SharpCrossSection.Objects
                 {
                     // When Clip has at least four points, a hole is skipped if its first sample
                     // lies outside the polygon.
-                    if (!GeometryFactory.IsPointInPolygon4(Clip, new PointF(porfilthol.First().X, porfilthol.First().Y)))
+                    if (!GeometryFactory.IsPointInPolygon4(Clip, new PointF(holeRecords.First().X, holeRecords.First().Y)))
                     {
                         // não faz nada
                         continue;
@@ -61,19 +61,19 @@ namespace SharpCrossSection.Objects
                
                 // intervalos de dois em dois
                 // intervalo 1 até intervalo 2, 3 até 4 e por ai a fora
-                for (int i = 0; i < porfilthol.Count(); i += 2)
+                for (int i = 0; i < holeRecords.Count(); i += 2)
                 {
 
                     foreach (var j in LithologyCodes.OfType<AssayCode>().ToList()) {
 
                         // Ranges are half-open, Min <= value < Max. A value matching several codes
                         // is drawn once for each code, and Code must parse as a number.
-                        if (j.Min <= Convert.ToDouble(porfilthol[i].Code) && j.Max > Convert.ToDouble(porfilthol[i].Code)) {
+                        if (j.Min <= Convert.ToDouble(holeRecords[i].Code) && j.Max > Convert.ToDouble(holeRecords[i].Code)) {
                             
                             PointF[] dest = { new PointF() };
                                                            
-                            dest[0].X = porfilthol[i].X;
-                            dest[0].Y = porfilthol[i].Y;
+                            dest[0].X = holeRecords[i].X;
+                            dest[0].Y = holeRecords[i].Y;
                             // rotaciona de acordo com o angulo da seção
                             transform.TransformPoints(dest);
 
@@ -81,16 +81,16 @@ namespace SharpCrossSection.Objects
                             holePoints[0].X=dest[0].X + Offset;
                             // Z is used raw here, unlike the hole planning draw, which passes
                             // heights through Inverse.
-                            holePoints[0].Y=porfilthol[i].Z;
+                            holePoints[0].Y=holeRecords[i].Z;
                             // finaliza no próximo ponto de intervalo 
-                            dest[0].X = porfilthol[i + 1].X;
-                            dest[0].Y = porfilthol[i + 1].Y;
+                            dest[0].X = holeRecords[i + 1].X;
+                            dest[0].Y = holeRecords[i + 1].Y;
 
                             // rotaciona de acordo com o angulo da seção
                             transform.TransformPoints(dest);
 
                             holePoints[1].X=dest[0].X + Offset;
-                            holePoints[1].Y=porfilthol[i + 1].Z;
+                            holePoints[1].Y=holeRecords[i + 1].Z;
 
                             texturedPen= new Pen(j.SolidBrush(), TextureWidth);
                             g.DrawLines(texturedPen,holePoints);

@@ -450,18 +450,18 @@ namespace SharpCrossSection.Options
 
         private void viewerInterval_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            var fc = (DataGridView) sender;
+            var grid = (DataGridView) sender;
             // Matches only the StyleFile button column. RowIndex >= 0 skips clicks on the column
             // header.
-            if (fc.Columns[e.ColumnIndex] is DataGridViewButtonColumn && e.RowIndex >= 0)
+            if (grid.Columns[e.ColumnIndex] is DataGridViewButtonColumn && e.RowIndex >= 0)
             {
                 var open = new OpenFileDialog();
                 open.Filter = "Assay File|*.alff|Lithology File|*.lff";
 
                 if (open.ShowDialog() == DialogResult.Cancel) return;
-                fc.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = open.FileName;
+                grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = open.FileName;
             }
-            else if (fc.Columns[e.ColumnIndex].Name == "SingleColor" && e.RowIndex >= 0)
+            else if (grid.Columns[e.ColumnIndex].Name == "SingleColor" && e.RowIndex >= 0)
             {
                 // A new dialog is used here instead of the shared colorDialog, so it does not open
                 // on the last colour picked elsewhere. Cancel keeps the cell's colour.
@@ -470,7 +470,7 @@ namespace SharpCrossSection.Options
 
                 // The colour is kept in the cell style's BackColor. The cell value remains the
                 // checkbox state.
-                fc.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = colorDialog.Color;
+                grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = colorDialog.Color;
             }
         }
 
