@@ -196,8 +196,8 @@ namespace SharpCrossSection
             // PrintableArea is in hundredths of an inch, so the pixel size is dpi * size / 100.
             // For example, 827 hundredths at 96 dpi gives 793.92 px. PageUnit is set to Pixel so
             // the Graphics matches these numbers.
-            float widthPix = Convert.ToSingle((e.Graphics.DpiX * rec.Width) / 100);
-            float heightPix = Convert.ToSingle((e.Graphics.DpiY * rec.Height) / 100);
+            float widthPix = (e.Graphics.DpiX * rec.Width) / 100;
+            float heightPix = (e.Graphics.DpiY * rec.Height) / 100;
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
             printLeftTop= new PointF(adjustedViewport.X, adjustedViewport.Y);
             // RenderScreen must be false before Render so the print branch of the transform is
@@ -212,8 +212,8 @@ namespace SharpCrossSection
             if (printDocument1.DefaultPageSettings.Landscape)
                 rec = new RectangleF(0, 0, rec.Height, rec.Width);
 
-            float widthPix = Convert.ToSingle((e.Graphics.DpiX * rec.Width) / 100);
-            float heightPix = Convert.ToSingle((e.Graphics.DpiY * rec.Height) / 100);
+            float widthPix = (e.Graphics.DpiX * rec.Width) / 100;
+            float heightPix = (e.Graphics.DpiY * rec.Height) / 100;
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
             printLeftTop = new PointF(adjustedViewport.X, adjustedViewport.Y);
             RenderScreen = true;

@@ -156,8 +156,8 @@ namespace SharpCrossSection
             if (this.SectionControl.printDocument1.DefaultPageSettings.Landscape)
                PagePrint = new RectangleF(0,0,PagePrint.Height, PagePrint.Width);
 
-            float PrintWidth = Convert.ToSingle(SectionControl.DPI * PagePrint.Width / 100);
-            float Printheight = Convert.ToSingle(SectionControl.DPI * PagePrint.Height / 100);
+            float PrintWidth = SectionControl.DPI * PagePrint.Width / 100;
+            float Printheight = SectionControl.DPI * PagePrint.Height / 100;
             using (Bitmap bitmap = new Bitmap((int)PrintWidth, (int)Printheight))
             {
                using (Graphics g = Graphics.FromImage(bitmap))
