@@ -98,21 +98,6 @@ namespace SharpCrossSection.Map
             base.OnPaint(e);
         }      
 
-        /// <summary>
-        /// Inverts a clone so the shared transform keeps mapping world to pixel; the array is
-        /// converted in place and returned.
-        /// </summary>
-        private PointF[] ReadPixelToWorldMeter(PointF[] pixelCoordinate)
-        {
-            using(Matrix matrix= transform.Clone())
-            {
-                matrix.Invert();
-                matrix.TransformPoints(pixelCoordinate);
-            }
-
-            return pixelCoordinate;
-        }
-
         protected override void OnMouseMove(MouseEventArgs e)
         {
             PointF[] p = new PointF[] { e.Location };
@@ -252,8 +237,6 @@ namespace SharpCrossSection.Map
         /// </summary>
         private void Mouse_Wheel(object sender, MouseEventArgs e)
         {
-            PointF[] points = ReadPixelToWorldMeter(new PointF[] { e.Location });
-
             if (e.Delta < 0)
                 PanDown();
             else
